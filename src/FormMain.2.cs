@@ -149,6 +149,48 @@ namespace DMX512control
         }
 
 
+        /// <summary>
+        /// One row per 16 slots: column 1 names the row's first slot, columns 2..17 hold the
+        /// values.
+        /// </summary>
+        private void initOverview()
+        {
+            dataGridOverview.Rows.Add(max_data_slots / 16);
+            for (int row = 0; row < max_data_slots / 16; row++) {
+                dataGridOverview.Rows[row].Cells[0].Value = "Slot " + (row * 16 + 1).ToString();
+            }
+            updateOverview(0);
+        }
+
+
+        /// <summary>
+        /// Slot 0 refreshes every cell after values were received. A slot 1..512 refreshes its
+        /// cell and sends the universe, start code in slotArray[0], to the master.
+        /// </summary>
+        private void updateOverview(int slot)
+        {
+            if (slot == 0) {
+                for (int i = 1; i <= max_data_slots; i++) {
+                    dataGridOverview.Rows[(i - 1) / 16].Cells[(i - 1) % 16 + 1].Value = slotArray[i];
+                }
+            }
+            else {
+                dataGridOverview.Rows[(slot - 1) / 16].Cells[(slot - 1) % 16 + 1].Value = slotArray[slot];
+                writeFirstSerial(6, currentNumberOfDataSlots + 1, slotArray);
+            }
+        }
+
+
+        private void initSlotNames()
+        {
+            dataGridSlotNames.Rows.Add(max_data_slots);
+            for (int i = 1; i <= max_data_slots; i++) {
+                dataGridSlotNames.Rows[i - 1].Cells[0].Value = i;
+                dataGridSlotNames.Rows[i - 1].Cells[1].Value = slotName[i];
+            }
+        }
+
+
         private void showErrorDialog(string ErrorMsg)
         {
             FormErrorMsg.ErrorMsg = ErrorMsg;
@@ -265,51 +307,60 @@ namespace DMX512control
                 else {
                     StatusBarProgressBar.Value += 1;
                 }
-                string timestamp = "";
-                if (timestamp_from_dmxmaster) {
-                    timestamp = timestamp_sec_cnt.ToString() + "s" + timestamp_msec_cnt.ToString() + "ms : ";
-                }
-                else {
-                    DateTime now = DateTime.Now;
-                    timestamp = now.Hour.ToString() + "h" + now.Minute.ToString() + "m" + now.Second.ToString() + "s" + now.Millisecond.ToString() + "ms : ";
-                }
-                timestamp = timestamp + "Startcode=";
-                int cnt = Encoding.Default.GetBytes(timestamp, 0, timestamp.Length, loggingByteArray, 0);
+                writeFrameAsText(loggingfs, timestamp_from_dmxmaster, len, msg, offset);
+            }
+        }
 
-                loggingfs.Write(loggingByteArray, 0, cnt);
 
-                // High nibble then low nibble via the lookup table, e.g. 0xA5 is written as "A5".
-                outputhex[0] = hexnumbers[msg[offset] >> 4 & 0x0F];
-                outputhex[1] = hexnumbers[msg[offset] & 0x0F];
+        /// <summary>
+        /// The text format of one frame, shared by the log file and the monitoring file.
+        /// </summary>
+        private void writeFrameAsText(FileStream fs, bool timestamp_from_dmxmaster, int len, byte[] msg, int offset)
+        {
+            string timestamp = "";
+            if (timestamp_from_dmxmaster) {
+                timestamp = timestamp_sec_cnt.ToString() + "s" + timestamp_msec_cnt.ToString() + "ms : ";
+            }
+            else {
+                DateTime now = DateTime.Now;
+                timestamp = now.Hour.ToString() + "h" + now.Minute.ToString() + "m" + now.Second.ToString() + "s" + now.Millisecond.ToString() + "ms : ";
+            }
+            timestamp = timestamp + "Startcode=";
+            int cnt = Encoding.Default.GetBytes(timestamp, 0, timestamp.Length, loggingByteArray, 0);
 
-                outputhex[2] = 13; // CR
-                outputhex[3] = 10; // LF
+            fs.Write(loggingByteArray, 0, cnt);
 
-                loggingfs.Write(outputhex, 0, 4);
+            // High nibble then low nibble via the lookup table, e.g. 0xA5 is written as "A5".
+            outputhex[0] = hexnumbers[msg[offset] >> 4 & 0x0F];
+            outputhex[1] = hexnumbers[msg[offset] & 0x0F];
 
-                int chars_out = 0;
-                for (int k = 1; k < len; k++) {
+            outputhex[2] = 13; // CR
+            outputhex[3] = 10; // LF
 
-                    outputhex[0] = hexnumbers[msg[offset + k] >> 4 & 0x0F];
-                    outputhex[1] = hexnumbers[msg[offset + k] & 0x0F];
-                    outputhex[2] = 32; // space
+            fs.Write(outputhex, 0, 4);
 
-                    loggingfs.Write(outputhex, 0, 3);
-                    chars_out += 1;
+            int chars_out = 0;
+            for (int k = 1; k < len; k++) {
 
-                    if (chars_out >= 32) {
-                        chars_out = 0;
-                        outputhex[0] = 13; // CR
-                        outputhex[1] = 10; // LF
-                        loggingfs.Write(outputhex, 0, 2);
-                    }
-                }
-                // Ends a partial last line so the next entry starts on its own line.
-                if (chars_out > 0) {
+                outputhex[0] = hexnumbers[msg[offset + k] >> 4 & 0x0F];
+                outputhex[1] = hexnumbers[msg[offset + k] & 0x0F];
+                outputhex[2] = 32; // space
+
+                fs.Write(outputhex, 0, 3);
+                chars_out += 1;
+
+                if (chars_out >= 32) {
+                    chars_out = 0;
                     outputhex[0] = 13; // CR
                     outputhex[1] = 10; // LF
-                    loggingfs.Write(outputhex, 0, 2);
+                    fs.Write(outputhex, 0, 2);
                 }
+            }
+            // Ends a partial last line so the next entry starts on its own line.
+            if (chars_out > 0) {
+                outputhex[0] = 13; // CR
+                outputhex[1] = 10; // LF
+                fs.Write(outputhex, 0, 2);
             }
         }
 

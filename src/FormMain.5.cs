@@ -104,6 +104,23 @@ namespace DMX512control
             timer1.Enabled = true;
         }
         /// <summary>
+        /// Records one received frame while monitoring, in the log file's format, and counts it.
+        /// </summary>
+        private void WriteLineToMonitoringLogFile(bool timestamp_from_dmxmaster, int len, byte[] msg, int offset)
+        {
+            writeFrameAsText(monitoringfs, timestamp_from_dmxmaster, len, msg, offset);
+            msg_counter += 1;
+            textBoxMsgCounter.Text = msg_counter.ToString();
+        }
+        /// <summary>
+        /// The demo can only run with the port open and monitoring off.
+        /// </summary>
+        private void updateDemoMode(bool portOpen, bool monitoring)
+        {
+            buttonDemoStart.Enabled = portOpen && !monitoring;
+            buttonDemoStop.Enabled = false;
+        }
+        /// <summary>
         /// Text starting with "&gt;" is a prompt and is left without a line break so that typing
         /// continues on the same line; everything else ends its line. The caret is then moved to
         /// the end so the newest text is scrolled into view.
@@ -153,8 +170,15 @@ namespace DMX512control
             linkLabelOBSARIA.Links[linkLabelOBSARIA.Links.IndexOf(e.Link)].Visited = true;
             // Open the link
             String selectedLink = linkLabelOBSARIA.Text;
-            if ((selectedLink != null) && (selectedLink.StartsWith("http://www.")))
-                Process.Start(selectedLink);
+            if ((selectedLink != null) && (selectedLink.StartsWith("http://www."))) {
+                try {
+                    Process.Start(selectedLink);
+                }
+                catch (System.ComponentModel.Win32Exception) {
+                    // Mono on Linux starts no opener for a web address, so ask the desktop's one.
+                    Process.Start("xdg-open", selectedLink);
+                }
+            }
         }
 
         /// <summary>

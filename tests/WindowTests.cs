@@ -1,0 +1,156 @@
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DMX512control.Tests
+{
+    /// <summary>
+    /// The jobs of the window that need no master: log file, view, help, paging, levels, names.
+    /// </summary>
+    public class WindowTests
+    {
+        [Fact]
+        public void FileMenuCreatesSavesAndClosesTheLogFile()
+        {
+            using (var h = new Harness()) {
+                h.Click("MenuItemFileNew");
+                Assert.True(File.Exists(Path.Combine(h.Folder, "untitled")));
+                Assert.EndsWith("untitled", h.Get<ToolStripStatusLabel>("StatusBarFileName").Text);
+                Assert.True(h.Get<ToolStripMenuItem>("MenuItemFileClose").Enabled);
+
+                string saved = Path.Combine(h.Folder, "traffic.log");
+                var save = h.Get<SaveFileDialog>("DialogSaveFile");
+                save.FileName = saved;
+                Harness.Raise(save, "OnFileOk", new CancelEventArgs());
+                Assert.False(File.Exists(Path.Combine(h.Folder, "untitled")));
+                Assert.EndsWith("traffic.log", h.Get<ToolStripStatusLabel>("StatusBarFileName").Text);
+
+                h.Click("MenuItemFileClose");
+                Assert.False(h.Get<ToolStripMenuItem>("MenuItemFileClose").Enabled);
+                Assert.Equal("File: ", h.Get<ToolStripStatusLabel>("StatusBarFileName").Text);
+                // Closed means released: the file can now be opened exclusively.
+                File.Open(saved, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+            }
+        }
+
+        [Fact]
+        public void ViewStatusBarHidesAndShowsIt()
+        {
+            using (var h = new Harness()) {
+                h.Click("MenuItemViewStatusBar");
+                Assert.False(h.Get<StatusStrip>("StripStatusBar").Visible);
+                Assert.False(h.Get<ToolStripMenuItem>("MenuItemViewStatusBar").Checked);
+                h.Click("MenuItemViewStatusBar");
+                Assert.True(h.Get<StatusStrip>("StripStatusBar").Visible);
+            }
+        }
+
+        [Fact]
+        public void HelpAboutOpensAndCloses()
+        {
+            using (var h = new Harness()) {
+                string[] seen = Harness.WithDialogs(() => h.Click("MenuItemHelpAbout"));
+                Assert.Single(seen);
+                Assert.Contains("DMX512control 1.0.0", seen[0]);
+                Assert.False(Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible));
+            }
+        }
+
+        [Fact]
+        public void OpeningAPortThatDoesNotExistShowsTheError()
+        {
+            using (var h = new Harness()) {
+                string[] seen = Harness.WithDialogs(() => h.Click("MenuItemSetupOpenComPort"),
+                    dialog => {
+                        dialog.Controls.OfType<ComboBox>().Single().Text = Path.Combine(h.Folder, "no-such-port");
+                        dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    });
+                Assert.Equal(2, seen.Length);
+                Assert.Contains("Communication port not available", seen[1]);
+                Assert.Equal("Port: closed", h.Get<ToolStripStatusLabel>("StatusBarPortStatus").Text);
+            }
+        }
+
+        [Fact]
+        public void PreviousAndNextPageTheSlidersAndPickerOneMovesTheWindow()
+        {
+            using (var h = new Harness()) {
+                h.Click("buttonNext");
+                Assert.Equal("13", h.Get<NumericUpDown>("numericUpDown1").Text);
+                Assert.Equal("24", h.Get<NumericUpDown>("numericUpDown12").Text);
+                for (int i = 0; i < 50; i++) {
+                    h.Click("buttonNext");
+                }
+                Assert.Equal("501", h.Get<NumericUpDown>("numericUpDown1").Text);
+                Assert.Equal("512", h.Get<NumericUpDown>("numericUpDown12").Text);
+                Assert.False(h.Get<Button>("buttonNext").Enabled);
+                h.Click("buttonPrevious");
+                Assert.Equal("489", h.Get<NumericUpDown>("numericUpDown1").Text);
+
+                h.Type("numericUpDown1", "600");
+                Assert.Equal("501", h.Get<NumericUpDown>("numericUpDown1").Text);
+                Assert.Equal("512", h.Get<NumericUpDown>("numericUpDown12").Text);
+            }
+        }
+
+        [Fact]
+        public void ATypedLevelSetsSliderAndOverviewAndOutOfRangeIsRefused()
+        {
+            using (var h = new Harness()) {
+                h.Type("textBoxValue3", "200");
+                Assert.Equal(200, h.Get<byte[]>("slotArray")[3]);
+                Assert.Equal(55, h.Get<VScrollBar>("vScrollBar3").Value);
+                Assert.Equal((byte)200, h.Get<DataGridView>("dataGridOverview").Rows[0].Cells[3].Value);
+
+                h.Type("textBoxValue3", "300");
+                Assert.Equal(200, h.Get<byte[]>("slotArray")[3]);
+                Assert.Equal("200", h.Get<TextBox>("textBoxValue3").Text);
+            }
+        }
+
+        [Fact]
+        public void SlotNamesTabListsTheNamesOfTheSettingsFile()
+        {
+            string xml = "<DMX512control><SERIAL_PORT><PortName></PortName></SERIAL_PORT>" +
+                         "<SLOT_NAMES><SLOT nr=\"3\" name=\"Spot left\" /></SLOT_NAMES></DMX512control>";
+            using (var h = new Harness(xml)) {
+                var grid = h.Get<DataGridView>("dataGridSlotNames");
+                Assert.Equal(512, grid.Rows.Count);
+                Assert.Equal("Spot left", grid.Rows[2].Cells[1].Value);
+                Assert.Equal("", grid.Rows[3].Cells[1].Value);
+            }
+        }
+
+        [Fact]
+        public void LightshowLoopTogglesItsCheckMark()
+        {
+            using (var h = new Harness()) {
+                h.Click("MenuItemSetupLightshowLoop");
+                Assert.True(h.Get<ToolStripMenuItem>("MenuItemSetupLightshowLoop").Checked);
+                h.Click("MenuItemSetupLightshowLoop");
+                Assert.False(h.Get<ToolStripMenuItem>("MenuItemSetupLightshowLoop").Checked);
+            }
+        }
+
+        [Fact]
+        public void ContactLinkHandsItsAddressToTheSystemOpener()
+        {
+            using (var h = new Harness()) {
+                string opener = Path.Combine(h.Folder, "xdg-open");
+                string record = Path.Combine(h.Folder, "opened");
+                File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" > '" + record + "'\n");
+                Process.Start("chmod", "+x " + opener).WaitForExit();
+                System.Environment.SetEnvironmentVariable("PATH", h.Folder + ":" + System.Environment.GetEnvironmentVariable("PATH"));
+
+                var link = h.Get<LinkLabel>("linkLabelOBSARIA");
+                Harness.Raise(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
+                Harness.WaitFor(() => File.Exists(record) && File.ReadAllText(record).Length > 0, 5000, "xdg-open");
+                Assert.Equal(link.Text, File.ReadAllText(record).Trim());
+                Assert.StartsWith("http://www.", link.Text);
+            }
+        }
+    }
+}
