@@ -826,6 +826,23 @@ namespace DMX512control
                 this.vScrollBar12.Value = 0xff - this.slotArray[index];
             }
         }
+        /// <summary>
+        /// timer1 does one job at a time, the one timer1mode names.
+        /// </summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            switch (this.timer1mode)
+            {
+                case app_timer_mode.TIMER_OPEN_VCOM:
+                    this.timer1.Enabled = false;
+                    this.openComPort();
+                    break;
+                case app_timer_mode.TIMER_GET_R_RATE:
+                    // The reply, label 0x72, shows the rate while Auto is checked.
+                    this.writeFirstSerial(0x72, 0, null);
+                    break;
+            }
+        }
         private void startTimerToGetRefreshRate()
         {
             this.timer1.Enabled = false;

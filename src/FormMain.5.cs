@@ -155,6 +155,23 @@ namespace DMX512control
             }
         }
 
+        /// <summary>
+        /// Return sends the text as a text packet, label 6: start code 0x17, page 0, characters
+        /// per line (the text is one line), the text and a closing 0.
+        /// </summary>
+        private void textBoxDmxTextMsg_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+            {
+                int len = System.Text.Encoding.ASCII.GetBytes(textBoxDmxTextMsg.Text, 0, textBoxDmxTextMsg.TextLength, textArray, 3);
+                textArray[0] = 0x17;
+                textArray[1] = 0;
+                textArray[2] = (byte)len;
+                textArray[3 + len] = 0;
+                writeFirstSerial(6, len + 4, textArray);
+            }
+        }
+
         private delegate void addTextCallback(byte[] msg);
                 
         private void buttonHelp_Click(object sender, EventArgs e)

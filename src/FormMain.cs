@@ -831,8 +831,9 @@ namespace DMX512control
             //
             placeControl(this.tabTextPacket, this.groupBoxText, "Text packet", 8, 8, 780, 140);
             placeControl(this.groupBoxText, this.label15, "Text to send (Return sends it):", 12, 22, 400, 18);
-            this.textBoxDmxTextMsg.MaxLength = 509;
+            this.textBoxDmxTextMsg.MaxLength = 255;
             placeControl(this.groupBoxText, this.textBoxDmxTextMsg, "", 12, 42, 756, 20);
+            this.textBoxDmxTextMsg.KeyDown += new KeyEventHandler(this.textBoxDmxTextMsg_KeyDown);
             placeControl(this.groupBoxText, this.label16, "Last text packet received:", 12, 78, 400, 18);
             this.textBoxLastDmxTextMsg.ReadOnly = true;
             placeControl(this.groupBoxText, this.textBoxLastDmxTextMsg, "", 12, 98, 756, 20);
@@ -1004,6 +1005,7 @@ namespace DMX512control
             //
             // FormMain
             //
+            this.timer1.Tick += new EventHandler(this.timer1_Tick);
             this.ClientSize = new Size(800, 580);
             this.Controls.Add(this.tabMain);
             this.Controls.Add(this.menuStrip1);

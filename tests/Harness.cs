@@ -22,16 +22,48 @@ namespace DMX512control.Tests
         public readonly FormMain Form;
         private readonly string previousFolder = Environment.CurrentDirectory;
 
-        public Harness(string xml = null)
+        public Harness(string xml = null, string folder = null)
         {
-            Folder = Path.Combine(Path.GetTempPath(), "dmx512control-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Folder);
-            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DMX512control.xml");
-            File.WriteAllText(Path.Combine(Folder, "DMX512control.xml"), xml ?? File.ReadAllText(shipped));
+            Folder = folder ?? NewFolder();
+            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "src", "DMX512control.xml");
+            if (!File.Exists(Path.Combine(Folder, "DMX512control.xml"))) {
+                File.WriteAllText(Path.Combine(Folder, "DMX512control.xml"), xml ?? File.ReadAllText(shipped));
+            }
             Environment.CurrentDirectory = Folder;
             Form = new FormMain(new string[0]);
             Form.Show();
             Pump(100);
+        }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dmx512control-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>Setup > Open COM port with this name, then waits until the master answered.</summary>
+        public void OpenPort(string port)
+        {
+            WithDialogs(() => Click("MenuItemSetupOpenComPort"), dialog => {
+                dialog.Controls.OfType<ComboBox>().Single().Text = port;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+            WaitFor(() => Get<ToolStripStatusLabel>("StatusBarConnectionStatus").Text == "DMX512 Master connected", 5000, "master connected");
+        }
+
+        /// <summary>
+        /// Starts the master stand-in and the program in a new folder, opens the port and runs
+        /// job; stand-in arguments such as "--fixtures 2" may be given.
+        /// </summary>
+        public static void WithMaster(Action<Socat, Harness> job, string args = "")
+        {
+            string folder = NewFolder();
+            using (var master = Socat.Master(folder, args))
+            using (var h = new Harness(folder: folder)) {
+                h.OpenPort(master.Port);
+                job(master, h);
+            }
         }
 
         public T Get<T>(string name)
@@ -132,15 +164,20 @@ namespace DMX512control.Tests
             } while (DateTime.Now < end);
         }
 
+        /// <summary>Closes the window; the folder stays while keepFolder is set.</summary>
         public void Dispose()
         {
             Form.Close();
             Form.Dispose();
             Environment.CurrentDirectory = previousFolder;
-            try {
-                Directory.Delete(Folder, true);
+            if (!KeepFolder) {
+                try {
+                    Directory.Delete(Folder, true);
+                }
+                catch (IOException) { }
             }
-            catch (IOException) { }
         }
+
+        public bool KeepFolder;
     }
 }
