@@ -6,4 +6,4 @@ cd "$(dirname "$0")"
 dotnet build tests/DMX512control.Tests.csproj -v q -nologo
 export MONO_IOMAP=all
 export LD_PRELOAD="$PWD/stubs/DMX512Master/bin/Debug/net48/ptyshim.so"
-exec xvfb-run -a dotnet test tests/DMX512control.Tests.csproj --no-build
+exec xvfb-run -a dotnet test tests/DMX512control.Tests.csproj --no-build "$@"

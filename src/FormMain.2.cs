@@ -851,11 +851,12 @@ namespace DMX512control
         /// <summary>
         /// Runs on the reader thread; Invoke hops onto the UI thread and blocks until
         /// parseSerialMsg returns. InvalidOperationException is swallowed for the case where the
-        /// form handle is gone while closing.
+        /// form handle is gone while closing. The form is asked, not a control on a tab: under Mono a
+        /// control whose tab was never shown has no handle and reports no Invoke required.
         /// </summary>
         private void handleFirstSerialReceivedMsg(byte[] msg)
         {
-            if (this.textBoxControl.InvokeRequired) {
+            if (this.InvokeRequired) {
                 var d = new addTextCallback(handleFirstSerialReceivedMsg);
                 try {
                     Invoke(d, new object[] { msg });

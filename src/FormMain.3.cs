@@ -841,6 +841,17 @@ namespace DMX512control
                     // The reply, label 0x72, shows the rate while Auto is checked.
                     this.writeFirstSerial(0x72, 0, null);
                     break;
+                case app_timer_mode.TIMER_DISCOVERY_START:
+                    this.timer1.Enabled = false;
+                    this.rdm_start_search();
+                    break;
+                case app_timer_mode.TIMER_DISCOVERY_CONTINU:
+                    // Every frame during discovery stops timer1, so this tick means no answer came
+                    // for the range. The same range is tried once more with Retries, or when a
+                    // device was found and muted but its mute reply did not come.
+                    this.timer1.Enabled = false;
+                    this.rdm_set_new_range(this.checkBoxRetries.Checked || this.single_device_found);
+                    break;
             }
         }
         private void startTimerToGetRefreshRate()
