@@ -852,6 +852,10 @@ namespace DMX512control
                     this.timer1.Enabled = false;
                     this.rdm_set_new_range(this.checkBoxRetries.Checked || this.single_device_found);
                     break;
+                case app_timer_mode.TIMER_WRITE_MONITORED_DATA:
+                    this.timer1.Enabled = false;
+                    this.WriteLineToMonitoringTextbox();
+                    break;
             }
         }
         private void startTimerToGetRefreshRate()
