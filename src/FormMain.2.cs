@@ -561,6 +561,7 @@ namespace DMX512control
                 groupBoxRDM.Enabled = true;
 
                 buttonStartMonitoring.Enabled = false;
+                updateDemoMode(true, false);
             }
 
             updateStatusBar();

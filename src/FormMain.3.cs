@@ -152,11 +152,7 @@ namespace DMX512control
                     this.updateRDM();
                     // Discovery stopped the refresh-rate polling in auto mode. Start it again only
                     // now that the search is over.
-                    if (this.previousAutoState)
-                    {
-                        this.previousAutoState = false;
-                        this.startTimerToGetRefreshRate();
-                    }
+                    this.restartRefreshRatePoll();
                     return;
                 }
                 // Step back to the next range still to search. If lower_bound has the rangeSize
@@ -243,17 +239,7 @@ namespace DMX512control
             int i;
             string s;
             ulong uid;
-            // The refresh-rate poll also uses timer1, so in auto mode it is stopped here and
-            // restarted when discovery ends.
-            if (this.checkBoxAuto.Checked)
-            {
-                if (this.timer1mode == app_timer_mode.TIMER_GET_R_RATE)
-                {
-                    this.timer1.Enabled = false;
-                }
-                this.textBoxRefreshRate.Text = "";
-                this.previousAutoState = true;
-            }
+            this.stopRefreshRatePoll();
             this.rdm_find_new_devices = false;
             this.rdm_discovery_busy = true;
             this.updateRDM();
@@ -852,10 +838,37 @@ namespace DMX512control
                     this.timer1.Enabled = false;
                     this.rdm_set_new_range(this.checkBoxRetries.Checked || this.single_device_found);
                     break;
+                case app_timer_mode.update_demo:
+                    this.updateDemo();
+                    break;
                 case app_timer_mode.TIMER_WRITE_MONITORED_DATA:
                     this.timer1.Enabled = false;
                     this.WriteLineToMonitoringTextbox();
                     break;
+            }
+        }
+        /// <summary>
+        /// The refresh-rate poll also uses timer1, so in auto mode it is stopped while discovery or
+        /// the demo use the timer, and restartRefreshRatePoll starts it again when they end.
+        /// </summary>
+        private void stopRefreshRatePoll()
+        {
+            if (this.checkBoxAuto.Checked)
+            {
+                if (this.timer1mode == app_timer_mode.TIMER_GET_R_RATE)
+                {
+                    this.timer1.Enabled = false;
+                }
+                this.textBoxRefreshRate.Text = "";
+                this.previousAutoState = true;
+            }
+        }
+        private void restartRefreshRatePoll()
+        {
+            if (this.previousAutoState)
+            {
+                this.previousAutoState = false;
+                this.startTimerToGetRefreshRate();
             }
         }
         private void startTimerToGetRefreshRate()

@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.Drawing;
 using System.Drawing.Imaging;
+using System.Linq;
 
 
 namespace DMX512control
@@ -113,12 +115,147 @@ namespace DMX512control
             textBoxMsgCounter.Text = msg_counter.ToString();
         }
         /// <summary>
-        /// The demo can only run with the port open and monitoring off.
+        /// The demo can only run with the port open and monitoring off; a running demo stops
+        /// whenever this changes.
         /// </summary>
         private void updateDemoMode(bool portOpen, bool monitoring)
         {
+            stopDemo();
             buttonDemoStart.Enabled = portOpen && !monitoring;
+        }
+        /// <summary>
+        /// Takes the four slots, the step values t1..t4 and the increment, then lets timer1 move
+        /// the slots every trackBar1 milliseconds.
+        /// </summary>
+        private void buttonDemoStart_Click(object sender, EventArgs e)
+        {
+            slot1 = int.Parse(numericUpDown13.Text);
+            slot2 = int.Parse(numericUpDown14.Text);
+            slot3 = int.Parse(numericUpDown15.Text);
+            slot4 = int.Parse(numericUpDown16.Text);
+            Rt1 = byte.Parse(textBoxRt1.Text);
+            Gt1 = byte.Parse(textBoxGt1.Text);
+            Bt1 = byte.Parse(textBoxBt1.Text);
+            Wt1 = byte.Parse(textBoxWt1.Text);
+            Rt2 = byte.Parse(textBoxRt2.Text);
+            Gt2 = byte.Parse(textBoxGt2.Text);
+            Bt2 = byte.Parse(textBoxBt2.Text);
+            Wt2 = byte.Parse(textBoxWt2.Text);
+            Rt3 = byte.Parse(textBoxRt3.Text);
+            Gt3 = byte.Parse(textBoxGt3.Text);
+            Bt3 = byte.Parse(textBoxBt3.Text);
+            Wt3 = byte.Parse(textBoxWt3.Text);
+            Rt4 = byte.Parse(textBoxRt4.Text);
+            Gt4 = byte.Parse(textBoxGt4.Text);
+            Bt4 = byte.Parse(textBoxBt4.Text);
+            Wt4 = byte.Parse(textBoxWt4.Text);
+            RadioButton increment = groupBoxValueIncrement.Controls.OfType<RadioButton>().Single(r => r.Checked);
+            slot_value_increment = byte.Parse(increment.Text);
+            rgb_demo_state = 0;
+            slot1_value_up = true;
+            slot2_value_up = true;
+            slot3_value_up = true;
+            slot4_value_up = true;
+
+            stopRefreshRatePoll();
+            timer1.Enabled = false;
+            timer1mode = app_timer_mode.update_demo;
+            timer1.Interval = trackBar1.Value;
+            timer1.Enabled = true;
+            buttonDemoStart.Enabled = false;
+            buttonDemoStop.Enabled = true;
+            textBoxDemoMode.Text = groupBox1.Controls.OfType<RadioButton>().Single(r => r.Checked).Text;
+        }
+        private void buttonDemoStop_Click(object sender, EventArgs e)
+        {
+            stopDemo();
+            buttonDemoStart.Enabled = true;
+        }
+        /// <summary>
+        /// The slot values stay where the demo left them.
+        /// </summary>
+        private void stopDemo()
+        {
+            if (timer1mode == app_timer_mode.update_demo && timer1.Enabled)
+            {
+                timer1.Enabled = false;
+                restartRefreshRatePoll();
+            }
             buttonDemoStop.Enabled = false;
+            textBoxDemoMode.Text = "";
+        }
+        /// <summary>
+        /// One demo step on timer1: the next values of the four slots (red, green, blue, white)
+        /// by the checked mode, sent to the master and shown.
+        /// </summary>
+        private void updateDemo()
+        {
+            int[] slots = { slot1, slot2, slot3, slot4 };
+            bool[] up = { slot1_value_up, slot2_value_up, slot3_value_up, slot4_value_up };
+            byte[,] steps = { { Rt1, Gt1, Bt1, Wt1 }, { Rt2, Gt2, Bt2, Wt2 }, { Rt3, Gt3, Bt3, Wt3 }, { Rt4, Gt4, Bt4, Wt4 } };
+            if (radioButtonDemo1.Checked)
+            {
+                for (int i = 0; i < 4; i++)
+                    rampSlot(slots[i], ref up[i]);
+            }
+            else if (radioButtonDemo2.Checked)
+            {
+                // The moving slot goes up to 255 and back; at 0 again the next one moves.
+                if (rampSlot(slots[rgb_demo_state], ref up[rgb_demo_state]) == 0)
+                    rgb_demo_state = (rgb_demo_state + 1) % 4;
+            }
+            else if (radioButtonDemo3.Checked || radioButtonDemo5.Checked)
+            {
+                int colours = radioButtonDemo3.Checked ? 3 : 4;
+                for (int i = 0; i < colours; i++)
+                    slotArray[slots[i]] = steps[rgb_demo_state, i];
+                rgb_demo_state = (rgb_demo_state + 1) % colours;
+            }
+            else
+            {
+                // Fade: each slot moves at most the increment towards step rgb_demo_state.
+                bool reached = true;
+                for (int i = 0; i < 4; i++)
+                {
+                    int target = steps[rgb_demo_state, i];
+                    int value = slotArray[slots[i]];
+                    value += Math.Max(-slot_value_increment, Math.Min(slot_value_increment, target - value));
+                    slotArray[slots[i]] = (byte)value;
+                    reached &= value == target;
+                }
+                if (reached)
+                    rgb_demo_state = (rgb_demo_state + 1) % 4;
+            }
+            slot1_value_up = up[0];
+            slot2_value_up = up[1];
+            slot3_value_up = up[2];
+            slot4_value_up = up[3];
+
+            updateOverview(0);
+            updateOverview(slot1);
+            updateAllSliders();
+            byte white = slotArray[slot4];
+            pictureBoxDemoColor.BackColor = Color.FromArgb(Math.Min(255, slotArray[slot1] + white),
+                Math.Min(255, slotArray[slot2] + white), Math.Min(255, slotArray[slot3] + white));
+        }
+        /// <summary>
+        /// Moves a slot by the increment, turning at 0 and 255; returns the new level.
+        /// </summary>
+        private byte rampSlot(int slot, ref bool up)
+        {
+            int value = slotArray[slot] + (up ? slot_value_increment : -slot_value_increment);
+            if (value >= 255)
+            {
+                value = 255;
+                up = false;
+            }
+            else if (value <= 0)
+            {
+                value = 0;
+                up = true;
+            }
+            slotArray[slot] = (byte)value;
+            return slotArray[slot];
         }
         /// <summary>
         /// Text starting with "&gt;" is a prompt and is left without a line break so that typing

@@ -930,8 +930,10 @@ namespace DMX512control
             placeControl(this.groupBoxDemoMode, this.pictureBoxDemoColor, "", 608, 178, 160, 140);
             placeControl(this.groupBoxDemoMode, this.buttonDemoStart, "Start", 12, 250, 90, 26);
             this.buttonDemoStart.Enabled = false;
+            this.buttonDemoStart.Click += new EventHandler(this.buttonDemoStart_Click);
             placeControl(this.groupBoxDemoMode, this.buttonDemoStop, "Stop", 110, 250, 90, 26);
             this.buttonDemoStop.Enabled = false;
+            this.buttonDemoStop.Click += new EventHandler(this.buttonDemoStop_Click);
             placeControl(this.groupBoxDemoMode, this.label8, "Running:", 12, 292, 60, 18);
             this.textBoxDemoMode.ReadOnly = true;
             placeControl(this.groupBoxDemoMode, this.textBoxDemoMode, "", 76, 290, 350, 20);
