@@ -191,6 +191,28 @@ namespace DMX512control
         }
 
 
+        /// <summary>
+        /// An edited name is kept for its slot and saved in DMX512control.xml; the DMX512 control
+        /// tab shows it at once when that slot is the selected one.
+        /// </summary>
+        private void dataGridSlotNames_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            int slot = e.RowIndex + 1;
+            string name = Convert.ToString(dataGridSlotNames.Rows[e.RowIndex].Cells[1].Value);
+            slotName[slot] = name;
+            updateNameInXml(slot, name);
+
+            RadioButton[] columns = { radioButton1, radioButton2, radioButton3, radioButton4, radioButton5, radioButton6,
+                                      radioButton7, radioButton8, radioButton9, radioButton10, radioButton11, radioButton12 };
+            NumericUpDown[] pickers = { numericUpDown1, numericUpDown2, numericUpDown3, numericUpDown4, numericUpDown5, numericUpDown6,
+                                        numericUpDown7, numericUpDown8, numericUpDown9, numericUpDown10, numericUpDown11, numericUpDown12 };
+            int column = Array.FindIndex(columns, r => r.Checked);
+            if (column >= 0 && pickers[column].Text == slot.ToString()) {
+                updateSlotName(slot);
+            }
+        }
+
+
         private void showErrorDialog(string ErrorMsg)
         {
             FormErrorMsg.ErrorMsg = ErrorMsg;

@@ -1090,6 +1090,66 @@ namespace DMX512control
                 updateSlotName(selectedSlot);
             }
         }
+
+        /// <summary>
+        /// Same as picker 2; the fallback offset is 9.
+        /// </summary>
+        private void numericUpDown10_KeyDown(object sender, KeyEventArgs e)
+        {
+            textBoxSlotName.Text = "";
+            if (e.KeyCode == Keys.Return && this.numericUpDown10.Text != "")
+            {
+                int selectedSlot = int.Parse(this.numericUpDown10.Text);
+                if (selectedSlot < 1 || selectedSlot > 512)
+                {
+                    selectedSlot = firstSlidebarSlot + 9;
+                    this.numericUpDown10.Text = selectedSlot.ToString();
+                }
+                textBoxValue10.Text = slotArray[selectedSlot].ToString();
+                this.vScrollBar10.Value = (int)(255 - slotArray[selectedSlot]);
+                updateSlotName(selectedSlot);
+            }
+        }
+
+        /// <summary>
+        /// Same as picker 2; the fallback offset is 10.
+        /// </summary>
+        private void numericUpDown11_KeyDown(object sender, KeyEventArgs e)
+        {
+            textBoxSlotName.Text = "";
+            if (e.KeyCode == Keys.Return && this.numericUpDown11.Text != "")
+            {
+                int selectedSlot = int.Parse(this.numericUpDown11.Text);
+                if (selectedSlot < 1 || selectedSlot > 512)
+                {
+                    selectedSlot = firstSlidebarSlot + 10;
+                    this.numericUpDown11.Text = selectedSlot.ToString();
+                }
+                textBoxValue11.Text = slotArray[selectedSlot].ToString();
+                this.vScrollBar11.Value = (int)(255 - slotArray[selectedSlot]);
+                updateSlotName(selectedSlot);
+            }
+        }
+
+        /// <summary>
+        /// Same as picker 2; the fallback offset is 11.
+        /// </summary>
+        private void numericUpDown12_KeyDown(object sender, KeyEventArgs e)
+        {
+            textBoxSlotName.Text = "";
+            if (e.KeyCode == Keys.Return && this.numericUpDown12.Text != "")
+            {
+                int selectedSlot = int.Parse(this.numericUpDown12.Text);
+                if (selectedSlot < 1 || selectedSlot > 512)
+                {
+                    selectedSlot = firstSlidebarSlot + 11;
+                    this.numericUpDown12.Text = selectedSlot.ToString();
+                }
+                textBoxValue12.Text = slotArray[selectedSlot].ToString();
+                this.vScrollBar12.Value = (int)(255 - slotArray[selectedSlot]);
+                updateSlotName(selectedSlot);
+            }
+        }
         #endregion
     }
 }

@@ -751,8 +751,11 @@ namespace DMX512control
             this.numericUpDown9.Click += new EventHandler(this.numericUpDown9_Click);
             this.numericUpDown9.KeyDown += new KeyEventHandler(this.numericUpDown9_KeyDown);
             this.numericUpDown10.Click += new EventHandler(this.numericUpDown10_Click);
+            this.numericUpDown10.KeyDown += new KeyEventHandler(this.numericUpDown10_KeyDown);
             this.numericUpDown11.Click += new EventHandler(this.numericUpDown11_Click);
+            this.numericUpDown11.KeyDown += new KeyEventHandler(this.numericUpDown11_KeyDown);
             this.numericUpDown12.Click += new EventHandler(this.numericUpDown12_Click);
+            this.numericUpDown12.KeyDown += new KeyEventHandler(this.numericUpDown12_KeyDown);
             this.vScrollBar1.KeyDown += new KeyEventHandler(this.vScrollBar1_KeyDown);
             this.vScrollBar1.Scroll += new ScrollEventHandler(this.vScrollBar1_Scroll);
             this.vScrollBar2.KeyDown += new KeyEventHandler(this.vScrollBar2_KeyDown);
@@ -826,6 +829,7 @@ namespace DMX512control
             this.ColumnName.Width = 400;
             this.dataGridSlotNames.Columns.AddRange(new DataGridViewColumn[] { this.ColumnSlot, this.ColumnName });
             layoutGrid(this.tabSlotNames, this.dataGridSlotNames);
+            this.dataGridSlotNames.CellEndEdit += new DataGridViewCellEventHandler(this.dataGridSlotNames_CellEndEdit);
             //
             // Text packet
             //
