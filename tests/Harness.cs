@@ -42,13 +42,19 @@ namespace DMX512control.Tests
             return folder;
         }
 
-        /// <summary>Setup > Open COM port with this name, then waits until the master answered.</summary>
-        public void OpenPort(string port)
+        /// <summary>Setup > Open COM port with this name; returns the texts of the dialogs.</summary>
+        public string[] ChoosePort(string port)
         {
-            WithDialogs(() => Click("MenuItemSetupOpenComPort"), dialog => {
+            return WithDialogs(() => Click("MenuItemSetupOpenComPort"), dialog => {
                 dialog.Controls.OfType<ComboBox>().Single().Text = port;
                 dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
             });
+        }
+
+        /// <summary>Opens the port to the master stand-in and waits until the master answered.</summary>
+        public void OpenPort(string port)
+        {
+            ChoosePort(port);
             WaitFor(() => Get<ToolStripStatusLabel>("StatusBarConnectionStatus").Text == "DMX512 Master connected", 5000, "master connected");
         }
 

@@ -136,10 +136,7 @@ namespace DMX512control.Tests
             string folder = Harness.NewFolder();
             using (var peer = Socat.RawPeer(folder))
             using (var h = new Harness(folder: folder)) {
-                Harness.WithDialogs(() => h.Click("MenuItemSetupOpenComPort"), dialog => {
-                    dialog.Controls.OfType<ComboBox>().Single().Text = peer.Port;
-                    dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                });
+                h.ChoosePort(peer.Port);
                 var console = h.Get<TextBox>("textBoxControl");
                 Harness.Pump(200);
                 peer.Write(0x7E, 0x61, 0xFF, 0xFF);

@@ -63,11 +63,7 @@ namespace DMX512control.Tests
         public void OpeningAPortThatDoesNotExistShowsTheError()
         {
             using (var h = new Harness()) {
-                string[] seen = Harness.WithDialogs(() => h.Click("MenuItemSetupOpenComPort"),
-                    dialog => {
-                        dialog.Controls.OfType<ComboBox>().Single().Text = Path.Combine(h.Folder, "no-such-port");
-                        dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                    });
+                string[] seen = h.ChoosePort(Path.Combine(h.Folder, "no-such-port"));
                 Assert.Equal(2, seen.Length);
                 Assert.Contains("Communication port not available", seen[1]);
                 Assert.Equal("Port: closed", h.Get<ToolStripStatusLabel>("StatusBarPortStatus").Text);
