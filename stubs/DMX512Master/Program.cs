@@ -208,8 +208,8 @@ namespace DMX512Master
                 Log("label 113: stop, monitoring off");
                 break;
             case 0x72:
-                Log("label 114: refresh rate asked, " + OutputRate());
                 int rate = OutputRate();
+                Log("label 114: refresh rate asked, " + rate);
                 Send(0x72, new byte[] { (byte)rate, (byte)(rate >> 8) });
                 break;
             case 116:
