@@ -73,13 +73,14 @@ namespace DMX512control
 
             xmldoc = new XmlDocument();
 
-            // Only a missing file is caught; the SLOT_NAMES lookups below assume that element
-            // exists in the loaded document.
+            // Only a missing file is caught; an empty document of the same shape takes its place,
+            // so the SLOT_NAMES lookups below find that element and the next save writes the file.
             try {
                 xmldoc.Load(xmlFile);
             }
             catch (FileNotFoundException) {
                showErrorDialog("File DMX512control.xml is missing.");
+               xmldoc.LoadXml("<DMX512control><SERIAL_PORT><PortName></PortName></SERIAL_PORT><SLOT_NAMES></SLOT_NAMES></DMX512control>");
             }
 
             XmlNodeList nodeList= xmldoc.GetElementsByTagName("SERIAL_PORT");
@@ -393,6 +394,8 @@ namespace DMX512control
                 loggingfs.Flush();
                 loggingfs.Close();
                 fileOpen = false;
+                MenuItemFileClose.Enabled = false;
+                MenuItemFileSaveAs.Enabled = false;
             }
 
             try {
@@ -406,6 +409,9 @@ namespace DMX512control
             }
             catch (IOException) {
             	showErrorDialog("This file is in use by another program.");
+            }
+            catch (UnauthorizedAccessException) {
+            	showErrorDialog("This file can't be written to.");
             }
 
             StatusBarProgressBar.Value = 0;
@@ -425,13 +431,24 @@ namespace DMX512control
                 loggingfs.Flush();
                 loggingfs.Close();
                 fileOpen = false;
+                MenuItemFileClose.Enabled = false;
+                MenuItemFileSaveAs.Enabled = false;
             }
 
-			loggingfs = File.Open(DialogOpenFile.FileName, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+            // New entries go after those already in the file.
+            try {
+			    loggingfs = File.Open(DialogOpenFile.FileName, FileMode.Append, FileAccess.Write, FileShare.None);
 
-            fileOpen = true;
-            MenuItemFileClose.Enabled = true;
-            MenuItemFileSaveAs.Enabled = true;
+                fileOpen = true;
+                MenuItemFileClose.Enabled = true;
+                MenuItemFileSaveAs.Enabled = true;
+            }
+            catch (IOException) {
+            	showErrorDialog("This file is in use by another program.");
+            }
+            catch (UnauthorizedAccessException) {
+            	showErrorDialog("This file can't be written to.");
+            }
 
             StatusBarProgressBar.Value = 0;
             updateStatusBar();
@@ -467,11 +484,15 @@ namespace DMX512control
             loggingfs.Close();
 
 			// The log is renamed, not copied, so the old name no longer exists; the stream is
-			// closed first because an open file cannot be moved.
+			// closed first because an open file cannot be moved. Move replaces no file, so one that
+			// the dialog was told to overwrite is deleted first, unless it is the log itself.
+			if (DialogSaveFile.FileName != DialogOpenFile.FileName) {
+			    File.Delete(DialogSaveFile.FileName);
+			}
 			File.Move(DialogOpenFile.FileName, DialogSaveFile.FileName);
 
             DialogOpenFile.FileName = DialogSaveFile.FileName;
-            loggingfs = File.Open(DialogOpenFile.FileName, FileMode.Open, FileAccess.ReadWrite, FileShare.None);
+            loggingfs = File.Open(DialogOpenFile.FileName, FileMode.Append, FileAccess.Write, FileShare.None);
 
             StatusBarProgressBar.Value = 0;
             updateStatusBar();
@@ -800,7 +821,8 @@ namespace DMX512control
             while (firstSerialThreadContinue) {
                 try {
                     // One byte per Read; a TimeoutException after ReadTimeout lets the loop check
-                    // firstSerialThreadContinue again, so closeComPort can stop it.
+                    // firstSerialThreadContinue again, so closeComPort can stop it. An IOException,
+                    // as when the master's USB cable is pulled, ends the thread.
                     rcvLen = firstSerialPort.Read(oneByte, 0, 1);
                     if (rcvLen > 0) {
 
@@ -867,6 +889,9 @@ namespace DMX512control
                     }
                 }
                 catch (TimeoutException) { }
+                catch (IOException) {
+                    firstSerialThreadContinue = false;
+                }
             }
         }
 

@@ -12,7 +12,8 @@ namespace DMX512control
     {
         /// <summary>
         /// After editing a row, column 0 is read as the device UID in hex and column 1 as the new
-        /// start address. If the address does not parse, the cell is cleared and nothing is sent.
+        /// start address. If the address does not parse or lies outside 0..65535, the cell is
+        /// cleared and nothing is sent.
         /// An empty cell turns into "", which fails to parse the same way.
         /// </summary>
         private void dataGridViewRDM_CellEndEdit(object sender, DataGridViewCellEventArgs e)
@@ -27,7 +28,7 @@ namespace DMX512control
                 ushort new_address = ushort.Parse(s2);
                 this.rdm_send_dmx_address_cmd(uid, new_address);
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
                 this.dataGridViewRDM.Rows[this.selected_device].Cells[1].Value = "";
             }

@@ -34,7 +34,7 @@ namespace DMX512control
                 MenuItemSetupCloseComPort.Enabled = false;
                 MenuItemSetupMonitoring.Enabled = false;
             }
-            catch (IOException)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 showErrorDialog("Monitoring data file couldn't be created.");
             }

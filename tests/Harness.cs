@@ -13,7 +13,7 @@ namespace DMX512control.Tests
 {
     /// <summary>
     /// The real FormMain, shown in a temporary working folder that holds a copy of the shipped
-    /// DMX512control.xml. Events are raised on the controls, so they run through the handlers
+    /// DMX512control.xml, or with no settings file when xml is "". Events are raised on the controls, so they run through the handlers
     /// that the layout attached.
     /// </summary>
     public sealed class Harness : IDisposable
@@ -26,7 +26,7 @@ namespace DMX512control.Tests
         {
             Folder = folder ?? NewFolder();
             string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "src", "DMX512control.xml");
-            if (!File.Exists(Path.Combine(Folder, "DMX512control.xml"))) {
+            if (xml != "" && !File.Exists(Path.Combine(Folder, "DMX512control.xml"))) {
                 File.WriteAllText(Path.Combine(Folder, "DMX512control.xml"), xml ?? File.ReadAllText(shipped));
             }
             Environment.CurrentDirectory = Folder;
@@ -143,8 +143,12 @@ namespace DMX512control.Tests
                 }
             };
             timer.Start();
-            action();
-            timer.Dispose();
+            try {
+                action();
+            }
+            finally {
+                timer.Dispose();
+            }
             return seen.ToArray();
         }
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
@@ -68,6 +69,19 @@ namespace DMX512control.Tests
                 Assert.Equal(counted, Regex.Matches(shown, @"\d+s\d+ms : Startcode=").Count);
                 Assert.Matches(@"\d+s\d+ms : Startcode=00\r\n00 00 C8 00 ", shown);
                 Assert.Matches(@"\d+s\d+ms : Startcode=17\r\n00 05 48 65 6C 6C 6F 00 \r\n", shown);
+            });
+        }
+
+        [Fact]
+        public void AMonitoringFileThatCannotBeCreatedIsReportedAndNothingStarts()
+        {
+            Harness.WithMaster((master, h) => {
+                MonitoringOn(h);
+                Directory.CreateDirectory(Path.Combine(h.Folder, "obsaria_dmx512_monitoring"));
+                string[] seen = Harness.WithDialogs(() => h.Click("buttonStartMonitoring"));
+                Assert.Contains("Monitoring data file couldn't be created.", seen.Single());
+                Assert.True(h.Get<Button>("buttonStartMonitoring").Enabled);
+                Assert.False(h.Get<bool>("monitoringStarted"));
             });
         }
 

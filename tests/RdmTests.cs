@@ -92,7 +92,7 @@ namespace DMX512control.Tests
         }
 
         [Fact]
-        public void EditingTheStartAddressSetsItAndANonNumberEmptiesTheCell()
+        public void EditingTheStartAddressSetsItAndANonNumberOrOverflowEmptiesTheCell()
         {
             Harness.WithMaster((master, h) => {
                 var grid = Discover(h, 3);
@@ -101,9 +101,11 @@ namespace DMX512control.Tests
                 Harness.Raise(grid, "OnCellEndEdit", new DataGridViewCellEventArgs(1, row));
                 master.WaitForLog("7FF0ABCD0003 start address set to 42");
 
-                grid.Rows[row].Cells[1].Value = "left";
-                Harness.Raise(grid, "OnCellEndEdit", new DataGridViewCellEventArgs(1, row));
-                Assert.Equal("", grid.Rows[row].Cells[1].Value);
+                foreach (string typed in new[] { "left", "70000", "-1" }) {
+                    grid.Rows[row].Cells[1].Value = typed;
+                    Harness.Raise(grid, "OnCellEndEdit", new DataGridViewCellEventArgs(1, row));
+                    Assert.Equal("", grid.Rows[row].Cells[1].Value);
+                }
                 Harness.Pump(200);
                 Assert.Single(master.Log.Split('\n').Where(l => l.Contains("start address set")));
             });

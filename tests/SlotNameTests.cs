@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
@@ -31,6 +32,20 @@ namespace DMX512control.Tests
                 Assert.Equal("Spot right", h.Get<DataGridView>("dataGridSlotNames").Rows[2].Cells[1].Value);
                 h.Click("numericUpDown3");
                 Assert.Equal("Spot right", h.Get<TextBox>("textBoxSlotName").Text);
+            }
+        }
+
+        [Fact]
+        public void AMissingSettingsFileIsReportedAndAnEditedNameStartsANewOne()
+        {
+            string folder = Harness.NewFolder();
+            Harness h = null;
+            string[] seen = Harness.WithDialogs(() => h = new Harness("", folder));
+            using (h) {
+                Assert.Contains("File DMX512control.xml is missing.", seen.Single());
+                Assert.Equal("", h.Get<DataGridView>("dataGridSlotNames").Rows[2].Cells[1].Value);
+                EditName(h, 3, "Spot left");
+                Assert.Contains("<SLOT nr=\"3\" name=\"Spot left\" />", File.ReadAllText(Path.Combine(folder, "DMX512control.xml")));
             }
         }
 

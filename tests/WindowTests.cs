@@ -12,27 +12,71 @@ namespace DMX512control.Tests
     /// </summary>
     public class WindowTests
     {
+        private static void LogEntry(Harness h, byte startCode)
+        {
+            h.Call("WriteLineToLogFile", false, 2, new byte[] { startCode, 0x01 }, 0);
+        }
+
+        /// <summary>
+        /// Save As over an existing file (its overwrite confirmed) keeps the log's entries and the
+        /// later ones; a log file that can't be created is reported and leaves none open.
+        /// </summary>
         [Fact]
         public void FileMenuCreatesSavesAndClosesTheLogFile()
         {
             using (var h = new Harness()) {
+                string untitled = Path.Combine(h.Folder, "untitled");
                 h.Click("MenuItemFileNew");
-                Assert.True(File.Exists(Path.Combine(h.Folder, "untitled")));
+                Assert.True(File.Exists(untitled));
                 Assert.EndsWith("untitled", h.Get<ToolStripStatusLabel>("StatusBarFileName").Text);
                 Assert.True(h.Get<ToolStripMenuItem>("MenuItemFileClose").Enabled);
+                LogEntry(h, 0xA1);
 
                 string saved = Path.Combine(h.Folder, "traffic.log");
+                File.WriteAllText(saved, "an older file\r\n");
                 var save = h.Get<SaveFileDialog>("DialogSaveFile");
                 save.FileName = saved;
                 Harness.Raise(save, "OnFileOk", new CancelEventArgs());
-                Assert.False(File.Exists(Path.Combine(h.Folder, "untitled")));
+                Assert.False(File.Exists(untitled));
                 Assert.EndsWith("traffic.log", h.Get<ToolStripStatusLabel>("StatusBarFileName").Text);
+                LogEntry(h, 0xB2);
 
+                Directory.CreateDirectory(untitled);
+                string[] seen = Harness.WithDialogs(() => h.Click("MenuItemFileNew"));
+                Assert.Contains("This file can't be written to.", seen.Single());
+                Assert.False(h.Get<ToolStripMenuItem>("MenuItemFileSaveAs").Enabled);
+                Directory.Delete(untitled);
+                Assert.Matches(@"^\d+h\d+m\d+s\d+ms : Startcode=A1\r\n01 \r\n\d+h\d+m\d+s\d+ms : Startcode=B2\r\n01 \r\n$", File.ReadAllText(saved));
+
+                h.Click("MenuItemFileNew");
                 h.Click("MenuItemFileClose");
                 Assert.False(h.Get<ToolStripMenuItem>("MenuItemFileClose").Enabled);
                 Assert.Equal("File: ", h.Get<ToolStripStatusLabel>("StatusBarFileName").Text);
                 // Closed means released: the file can now be opened exclusively.
-                File.Open(saved, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+                File.Open(untitled, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+            }
+        }
+
+        [Fact]
+        public void OpeningALogFileAddsToItAndALockedOneIsReported()
+        {
+            using (var h = new Harness()) {
+                string log = Path.Combine(h.Folder, "traffic.log");
+                File.WriteAllText(log, "earlier entries\r\n");
+                var open = h.Get<OpenFileDialog>("DialogOpenFile");
+                open.FileName = log;
+                Harness.Raise(open, "OnFileOk", new CancelEventArgs());
+                LogEntry(h, 0xC3);
+
+                string other = Path.Combine(h.Folder, "other.log");
+                open.FileName = other;
+                using (File.Open(other, FileMode.Create, FileAccess.ReadWrite, FileShare.None)) {
+                    string[] seen = Harness.WithDialogs(() => Harness.Raise(open, "OnFileOk", new CancelEventArgs()));
+                    Assert.Contains("This file is in use by another program.", seen.Single());
+                }
+                // The earlier log was closed, so Save As has nothing to save.
+                Assert.False(h.Get<ToolStripMenuItem>("MenuItemFileSaveAs").Enabled);
+                Assert.Matches(@"^earlier entries\r\n\d+h\d+m\d+s\d+ms : Startcode=C3\r\n01 \r\n$", File.ReadAllText(log));
             }
         }
 
