@@ -13,8 +13,8 @@ namespace DMX512control.Tests
 {
     /// <summary>
     /// The real FormMain, shown in a temporary working folder that holds a copy of the shipped
-    /// DMX512control.xml, or with no settings file when xml is "". Events are raised on the controls, so they run through the handlers
-    /// that the layout attached.
+    /// DMX512control.xml, or no settings file when xml is "". Events are raised on the controls,
+    /// so they run through the handlers that the layout attached.
     /// </summary>
     public sealed class Harness : IDisposable
     {
