@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Text;
-using System.Linq;
 
 using System.Resources;
 using System.Xml;
@@ -810,8 +809,7 @@ namespace DMX512control
             byte[] oneByte, msgBuffer;
 
             int rcvLen;
-            byte[] rcvByte = new byte[1];
-            oneByte = rcvByte;
+            oneByte = new byte[1];
             // Holds label and the two length bytes at 0..2, then up to MAX_PC_MSG_SIZE data bytes
             // from index 3; lengths above MAX_PC_MSG_SIZE are rejected in state 3 so case 4 cannot
             // write past the end.
@@ -828,26 +826,26 @@ namespace DMX512control
 
                         switch (parserState) {
                         case 0:
-                            if (0x7E == oneByte.ElementAt<byte>(0)) {
+                            if (0x7E == oneByte[0]) {
                                 parserState = 1;
                             }
                             break;
 
                         case 1:
-                            msgBuffer[0] = oneByte.ElementAt<byte>(0);
+                            msgBuffer[0] = oneByte[0];
                             parserState = 2;
                             break;
 
                         case 2:
-                            msgBuffer[1] = oneByte.ElementAt<byte>(0);
+                            msgBuffer[1] = oneByte[0];
                             parserState = 3;
                             break;
 
                         case 3:
-                            msgBuffer[2] = oneByte.ElementAt<byte>(0);
+                            msgBuffer[2] = oneByte[0];
                             // Low byte arrives first: msgBuffer[1] = 0x2C, msgBuffer[2] = 0x01
                             // gives 0x012C = 300 data bytes.
-                            parserRcvMsgLastDataByte = ((ushort) (msgBuffer[2] << 8)) + msgBuffer[1];
+                            parserRcvMsgLastDataByte = (msgBuffer[2] << 8) + msgBuffer[1];
                             if (parserRcvMsgLastDataByte == 0) {
                                 parserState = 5;
                             }
@@ -863,7 +861,7 @@ namespace DMX512control
                             break;
 
                         case 4:
-                            msgBuffer[3 + parserRcvMsgOffset] = oneByte.ElementAt<byte>(0);
+                            msgBuffer[3 + parserRcvMsgOffset] = oneByte[0];
                             parserRcvMsgOffset += 1;
                             // Ends when exactly the announced count has been stored; the byte
                             // after that must be the 0xE7 end marker.
@@ -873,7 +871,7 @@ namespace DMX512control
                             break;
 
                         case 5:
-                            if (0xE7 == oneByte.ElementAt<byte>(0)) {
+                            if (0xE7 == oneByte[0]) {
                                 // msgBuffer is reused for the next frame, so the handler must be
                                 // done with it before the parser writes again; the blocking Invoke
                                 // keeps it so.

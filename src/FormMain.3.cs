@@ -95,7 +95,7 @@ namespace DMX512control
                 this.discovery_retry_cnt = 0;
                 // A range starting at 0 is the last one the search reaches, so reaching here with
                 // lower_bound 0 ends discovery and tidies up the device list.
-                if (this.lower_bound == ((ulong)0L))
+                if (this.lower_bound == 0)
                 {
                     int i;
                     string s;
@@ -161,15 +161,15 @@ namespace DMX512control
                 // same size comes next. Otherwise both halves of the parent are done, and the next
                 // range is the block of twice the size just below. Example: [12,15] has size 4 and
                 // 12&4=4, so [8,11] is next. [8,11] has 8&4=0, so [0,7] is next.
-                ulong rangeSize = ((this.upper_bound - this.lower_bound) + ((ulong)1L));
-                this.upper_bound = this.lower_bound - 1L;
+                ulong rangeSize = ((this.upper_bound - this.lower_bound) + 1);
+                this.upper_bound = this.lower_bound - 1;
                 if ((this.lower_bound & rangeSize) == rangeSize)
                 {
                     this.lower_bound -= rangeSize;
                 }
                 else
                 {
-                    this.lower_bound -= ((ulong)2L) * rangeSize;
+                    this.lower_bound -= 2 * rangeSize;
                 }
             }
             this.rdm_search_range(this.lower_bound, this.upper_bound);
@@ -179,17 +179,17 @@ namespace DMX512control
             // The upper half begins halfway along the current range. Example: [0,15] gives half =
             // 8, so the next search is [8,15]. rdm_set_new_range later steps back to the lower
             // half [0,7].
-            ulong half = ((this.upper_bound - this.lower_bound) / 2L) + 1L;
+            ulong half = ((this.upper_bound - this.lower_bound) / 2) + 1;
             this.lower_bound += half;
             this.rdm_search_range(this.lower_bound, this.upper_bound);
         }
         private void rdm_start_search()
         {
             this.discovery_retry_cnt = 0;
-            this.lower_bound = 0L;
-            // 281474976710655 is 2^48-1, the top of the 48-bit UID space. The first request covers
+            this.lower_bound = 0;
+            // 0xffffffffffff is 2^48-1, the top of the 48-bit UID space. The first request covers
             // every possible UID.
-            this.upper_bound = 281474976710655L;
+            this.upper_bound = 0xffffffffffff;
             this.rdm_find_new_devices = true;
             this.rdm_search_range(this.lower_bound, this.upper_bound);
         }
@@ -246,11 +246,11 @@ namespace DMX512control
             this.updateRDM();
             // A one-byte zero is sent with label 8, followed by a 30 ms pause, before any RDM
             // traffic goes out.
-            this.data_bytes[0] = (byte)0;
+            this.data_bytes[0] = 0;
             this.writeFirstSerial(8, 1, this.data_bytes);
             Thread.Sleep(30);
             // Un-mute everything first, so devices left muted by an earlier pass can answer again.
-            this.rdm_send_disc_un_mute_cmd(0xffffffffffffL);
+            this.rdm_send_disc_un_mute_cmd(0xffffffffffff);
 
             if (this.rdm_device_cnt == 0)
             {
@@ -317,7 +317,7 @@ namespace DMX512control
         /// </summary>
         private void buttonHideAll_Click(object sender, EventArgs e)
         {
-            this.rdm_send_identify_cmd(0xffffffffffffL, 0);
+            this.rdm_send_identify_cmd(0xffffffffffff, 0);
         }
         /// <summary>
         /// Builds an RDM discovery request for the UID range [lower_bound, upper_bound]. The
@@ -356,18 +356,18 @@ namespace DMX512control
             this.rdm_packet_req[0x15] = 0;
             this.rdm_packet_req[0x16] = 1;
             this.rdm_packet_req[0x17] = 12;
-            this.rdm_packet_req[0x18] = (byte)((lower_bound >> 40) & ((ulong)0xffL));
-            this.rdm_packet_req[0x19] = (byte)((lower_bound >> 0x20) & ((ulong)0xffL));
-            this.rdm_packet_req[0x1a] = (byte)((lower_bound >> 0x18) & ((ulong)0xffL));
-            this.rdm_packet_req[0x1b] = (byte)((lower_bound >> 0x10) & ((ulong)0xffL));
-            this.rdm_packet_req[0x1c] = (byte)((lower_bound >> 8) & ((ulong)0xffL));
-            this.rdm_packet_req[0x1d] = (byte)(lower_bound & ((ulong)0xffL));
-            this.rdm_packet_req[30] = (byte)((upper_bound >> 40) & ((ulong)0xffL));
-            this.rdm_packet_req[0x1f] = (byte)((upper_bound >> 0x20) & ((ulong)0xffL));
-            this.rdm_packet_req[0x20] = (byte)((upper_bound >> 0x18) & ((ulong)0xffL));
-            this.rdm_packet_req[0x21] = (byte)((upper_bound >> 0x10) & ((ulong)0xffL));
-            this.rdm_packet_req[0x22] = (byte)((upper_bound >> 8) & ((ulong)0xffL));
-            this.rdm_packet_req[0x23] = (byte)(upper_bound & ((ulong)0xffL));
+            this.rdm_packet_req[0x18] = (byte)((lower_bound >> 40) & 0xff);
+            this.rdm_packet_req[0x19] = (byte)((lower_bound >> 0x20) & 0xff);
+            this.rdm_packet_req[0x1a] = (byte)((lower_bound >> 0x18) & 0xff);
+            this.rdm_packet_req[0x1b] = (byte)((lower_bound >> 0x10) & 0xff);
+            this.rdm_packet_req[0x1c] = (byte)((lower_bound >> 8) & 0xff);
+            this.rdm_packet_req[0x1d] = (byte)(lower_bound & 0xff);
+            this.rdm_packet_req[30] = (byte)((upper_bound >> 40) & 0xff);
+            this.rdm_packet_req[0x1f] = (byte)((upper_bound >> 0x20) & 0xff);
+            this.rdm_packet_req[0x20] = (byte)((upper_bound >> 0x18) & 0xff);
+            this.rdm_packet_req[0x21] = (byte)((upper_bound >> 0x10) & 0xff);
+            this.rdm_packet_req[0x22] = (byte)((upper_bound >> 8) & 0xff);
+            this.rdm_packet_req[0x23] = (byte)(upper_bound & 0xff);
             // The checksum is the 16-bit sum of every byte before it, truncated to 16 bits. It is
             // stored high byte first right after the message. Example: bytes summing to 0x0A3C
             // give 0x0A then 0x3C. The loop limit must match byte 2, the message length.
@@ -392,12 +392,12 @@ namespace DMX512control
             this.rdm_packet_req[0] = 0xcc;
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x18;
-            this.rdm_packet_req[3] = (byte)((uid >> 40) & ((ulong)0xffL));
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & ((ulong)0xffL));
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & ((ulong)0xffL));
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & ((ulong)0xffL));
-            this.rdm_packet_req[7] = (byte)((uid >> 8) & ((ulong)0xffL));
-            this.rdm_packet_req[8] = (byte)(uid & ((ulong)0xffL));
+            this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
+            this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
             this.rdm_packet_req[10] = 0x10;
             this.rdm_packet_req[11] = this.widget_unique_id[0];
@@ -433,12 +433,12 @@ namespace DMX512control
             this.rdm_packet_req[0] = 0xcc;
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x18;
-            this.rdm_packet_req[3] = (byte)((uid >> 40) & ((ulong)0xffL));
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & ((ulong)0xffL));
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & ((ulong)0xffL));
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & ((ulong)0xffL));
-            this.rdm_packet_req[7] = (byte)((uid >> 8) & ((ulong)0xffL));
-            this.rdm_packet_req[8] = (byte)(uid & ((ulong)0xffL));
+            this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
+            this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
             this.rdm_packet_req[10] = 0x10;
             this.rdm_packet_req[11] = this.widget_unique_id[0];
@@ -474,12 +474,12 @@ namespace DMX512control
             this.rdm_packet_req[0] = 0xcc;
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x19;
-            this.rdm_packet_req[3] = (byte)((uid >> 40) & ((ulong)0xffL));
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & ((ulong)0xffL));
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & ((ulong)0xffL));
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & ((ulong)0xffL));
-            this.rdm_packet_req[7] = (byte)((uid >> 8) & ((ulong)0xffL));
-            this.rdm_packet_req[8] = (byte)(uid & ((ulong)0xffL));
+            this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
+            this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
             this.rdm_packet_req[10] = 0x10;
             this.rdm_packet_req[11] = this.widget_unique_id[0];
@@ -516,12 +516,12 @@ namespace DMX512control
             this.rdm_packet_req[0] = 0xcc;
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x18;
-            this.rdm_packet_req[3] = (byte)((uid >> 40) & ((ulong)0xffL));
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & ((ulong)0xffL));
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & ((ulong)0xffL));
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & ((ulong)0xffL));
-            this.rdm_packet_req[7] = (byte)((uid >> 8) & ((ulong)0xffL));
-            this.rdm_packet_req[8] = (byte)(uid & ((ulong)0xffL));
+            this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
+            this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
             this.rdm_packet_req[10] = 0x10;
             this.rdm_packet_req[11] = this.widget_unique_id[0];
@@ -556,12 +556,12 @@ namespace DMX512control
             this.rdm_packet_req[0] = 0xcc;
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x18;
-            this.rdm_packet_req[3] = (byte)((uid >> 40) & ((ulong)0xffL));
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & ((ulong)0xffL));
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & ((ulong)0xffL));
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & ((ulong)0xffL));
-            this.rdm_packet_req[7] = (byte)((uid >> 8) & ((ulong)0xffL));
-            this.rdm_packet_req[8] = (byte)(uid & ((ulong)0xffL));
+            this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
+            this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
             this.rdm_packet_req[10] = 0x10;
             this.rdm_packet_req[11] = this.widget_unique_id[0];
@@ -597,12 +597,12 @@ namespace DMX512control
             this.rdm_packet_req[0] = 0xcc;
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x1a;
-            this.rdm_packet_req[3] = (byte)((uid >> 40) & ((ulong)0xffL));
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & ((ulong)0xffL));
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & ((ulong)0xffL));
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & ((ulong)0xffL));
-            this.rdm_packet_req[7] = (byte)((uid >> 8) & ((ulong)0xffL));
-            this.rdm_packet_req[8] = (byte)(uid & ((ulong)0xffL));
+            this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
+            this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
             this.rdm_packet_req[10] = 0x10;
             this.rdm_packet_req[11] = this.widget_unique_id[0];
@@ -910,7 +910,7 @@ namespace DMX512control
             this.data_bytes[2] = (byte)this.dmx_output_break_time;
             this.data_bytes[3] = (byte)this.dmx_output_mab_time;
             this.data_bytes[4] = (byte)refresh_rate;
-            this.writeFirstSerial(4, (byte)5, this.data_bytes);
+            this.writeFirstSerial(4, 5, this.data_bytes);
         }
         private void textBoxNrOfSlots_KeyDown(object sender, KeyEventArgs e)
         {
@@ -951,7 +951,7 @@ namespace DMX512control
                     this.data_bytes[2] = (byte)this.dmx_output_break_time;
                     this.data_bytes[3] = (byte)this.dmx_output_mab_time;
                     this.data_bytes[4] = (byte)rate;
-                    this.writeFirstSerial(4, (byte)5, this.data_bytes);
+                    this.writeFirstSerial(4, 5, this.data_bytes);
                     this.refreshRate = rate;
                 }
                 this.textBoxRefreshRate.Text = this.refreshRate.ToString();

@@ -26,7 +26,7 @@ namespace DMX512control
                     slotArray[selectedSlot] = (byte)setValue;
                     // The slider runs upside down: its Value is 255 minus the level, so full level
                     // puts the thumb at the top. A level of 200 gives Value 55.
-                    this.vScrollBar1.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar1.Value = 255 - slotArray[selectedSlot];
                     // The overview is only refreshed when a level was actually stored.
                     updateOverview(selectedSlot);
                     textBoxValue1.Text = "";
@@ -53,7 +53,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar2.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar2.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue2.Text = "";
                 }
@@ -76,7 +76,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar3.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar3.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue3.Text = "";
                 }
@@ -99,7 +99,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar4.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar4.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue4.Text = "";
                 }
@@ -122,7 +122,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar5.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar5.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue5.Text = "";
                 }
@@ -145,7 +145,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar6.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar6.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue6.Text = "";
                 }
@@ -168,7 +168,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar7.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar7.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue7.Text = "";
                 }
@@ -191,7 +191,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar8.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar8.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue8.Text = "";
                 }
@@ -214,7 +214,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar9.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar9.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue9.Text = "";
                 }
@@ -237,7 +237,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar10.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar10.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue10.Text = "";
                 }
@@ -260,7 +260,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar11.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar11.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue11.Text = "";
                 }
@@ -283,7 +283,7 @@ namespace DMX512control
                     && !this.MenuItemSetupMonitoring.Checked)
                 {
                     slotArray[selectedSlot] = (byte)setValue;
-                    this.vScrollBar12.Value = (int)(255 - slotArray[selectedSlot]);
+                    this.vScrollBar12.Value = 255 - slotArray[selectedSlot];
                     updateOverview(selectedSlot);
                     textBoxValue12.Text = "";
                 }
@@ -718,7 +718,7 @@ namespace DMX512control
                 // Clicking only refreshes this column; the other eleven columns are not re-laid
                 // out here, unlike Return.
                 textBoxValue1.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar1.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar1.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(1);
@@ -735,7 +735,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown2.Text);
                 textBoxValue2.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar2.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar2.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(2);
@@ -751,7 +751,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown3.Text);
                 textBoxValue3.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar3.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar3.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(3);
@@ -767,7 +767,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown4.Text);
                 textBoxValue4.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar4.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar4.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(4);
@@ -783,7 +783,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown5.Text);
                 textBoxValue5.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar5.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar5.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(5);
@@ -799,7 +799,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown6.Text);
                 textBoxValue6.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar6.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar6.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(6);
@@ -815,7 +815,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown7.Text);
                 textBoxValue7.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar7.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar7.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(7);
@@ -831,7 +831,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown8.Text);
                 textBoxValue8.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar8.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar8.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(8);
@@ -847,7 +847,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown9.Text);
                 textBoxValue9.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar9.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar9.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(9);
@@ -863,7 +863,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown10.Text);
                 textBoxValue10.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar10.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar10.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(10);
@@ -879,7 +879,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown11.Text);
                 textBoxValue11.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar11.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar11.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(11);
@@ -895,7 +895,7 @@ namespace DMX512control
             {
                 int selectedSlot = int.Parse(this.numericUpDown12.Text);
                 textBoxValue12.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar12.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar12.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
             updateRadioButtons(12);
@@ -946,7 +946,7 @@ namespace DMX512control
                     this.numericUpDown2.Text = selectedSlot.ToString();
                 }
                 textBoxValue2.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar2.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar2.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -966,7 +966,7 @@ namespace DMX512control
                     this.numericUpDown3.Text = selectedSlot.ToString();
                 }
                 textBoxValue3.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar3.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar3.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -986,7 +986,7 @@ namespace DMX512control
                     this.numericUpDown4.Text = selectedSlot.ToString();
                 }
                 textBoxValue4.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar4.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar4.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -1006,7 +1006,7 @@ namespace DMX512control
                     this.numericUpDown5.Text = selectedSlot.ToString();
                 }
                 textBoxValue5.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar5.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar5.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -1026,7 +1026,7 @@ namespace DMX512control
                     this.numericUpDown6.Text = selectedSlot.ToString();
                 }
                 textBoxValue6.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar6.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar6.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -1046,7 +1046,7 @@ namespace DMX512control
                     this.numericUpDown7.Text = selectedSlot.ToString();
                 }
                 textBoxValue7.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar7.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar7.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -1066,7 +1066,7 @@ namespace DMX512control
                     this.numericUpDown8.Text = selectedSlot.ToString();
                 }
                 textBoxValue8.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar8.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar8.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -1086,7 +1086,7 @@ namespace DMX512control
                     this.numericUpDown9.Text = selectedSlot.ToString();
                 }
                 textBoxValue9.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar9.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar9.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -1106,7 +1106,7 @@ namespace DMX512control
                     this.numericUpDown10.Text = selectedSlot.ToString();
                 }
                 textBoxValue10.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar10.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar10.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -1126,7 +1126,7 @@ namespace DMX512control
                     this.numericUpDown11.Text = selectedSlot.ToString();
                 }
                 textBoxValue11.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar11.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar11.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }
@@ -1146,7 +1146,7 @@ namespace DMX512control
                     this.numericUpDown12.Text = selectedSlot.ToString();
                 }
                 textBoxValue12.Text = slotArray[selectedSlot].ToString();
-                this.vScrollBar12.Value = (int)(255 - slotArray[selectedSlot]);
+                this.vScrollBar12.Value = 255 - slotArray[selectedSlot];
                 updateSlotName(selectedSlot);
             }
         }

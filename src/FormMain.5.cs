@@ -275,8 +275,7 @@ namespace DMX512control
         {
             if (e.KeyCode == Keys.Return)
             {
-                int ll = textBoxCommand.TextLength;
-                if (ll > 0)
+                if (textBoxCommand.TextLength > 0)
                 {
                     // Only the first character of the typed text is sent to the device, cast to a
                     // byte; the whole text is still echoed in the control box.
