@@ -348,26 +348,26 @@ namespace DMX512control
             this.rdm_packet_req[13] = this.widget_unique_id[2];
             this.rdm_packet_req[14] = this.widget_unique_id[3];
             this.rdm_packet_req[15] = this.transaction_number++;
-            this.rdm_packet_req[0x10] = 1;
-            this.rdm_packet_req[0x11] = 0;
-            this.rdm_packet_req[0x12] = 0;
-            this.rdm_packet_req[0x13] = 0;
+            this.rdm_packet_req[16] = 1;
+            this.rdm_packet_req[17] = 0;
+            this.rdm_packet_req[18] = 0;
+            this.rdm_packet_req[19] = 0;
             this.rdm_packet_req[20] = 0x10;
-            this.rdm_packet_req[0x15] = 0;
-            this.rdm_packet_req[0x16] = 1;
-            this.rdm_packet_req[0x17] = 12;
-            this.rdm_packet_req[0x18] = (byte)((lower_bound >> 40) & 0xff);
-            this.rdm_packet_req[0x19] = (byte)((lower_bound >> 0x20) & 0xff);
-            this.rdm_packet_req[0x1a] = (byte)((lower_bound >> 0x18) & 0xff);
-            this.rdm_packet_req[0x1b] = (byte)((lower_bound >> 0x10) & 0xff);
-            this.rdm_packet_req[0x1c] = (byte)((lower_bound >> 8) & 0xff);
-            this.rdm_packet_req[0x1d] = (byte)(lower_bound & 0xff);
+            this.rdm_packet_req[21] = 0;
+            this.rdm_packet_req[22] = 1;
+            this.rdm_packet_req[23] = 12;
+            this.rdm_packet_req[24] = (byte)((lower_bound >> 40) & 0xff);
+            this.rdm_packet_req[25] = (byte)((lower_bound >> 32) & 0xff);
+            this.rdm_packet_req[26] = (byte)((lower_bound >> 24) & 0xff);
+            this.rdm_packet_req[27] = (byte)((lower_bound >> 16) & 0xff);
+            this.rdm_packet_req[28] = (byte)((lower_bound >> 8) & 0xff);
+            this.rdm_packet_req[29] = (byte)(lower_bound & 0xff);
             this.rdm_packet_req[30] = (byte)((upper_bound >> 40) & 0xff);
-            this.rdm_packet_req[0x1f] = (byte)((upper_bound >> 0x20) & 0xff);
-            this.rdm_packet_req[0x20] = (byte)((upper_bound >> 0x18) & 0xff);
-            this.rdm_packet_req[0x21] = (byte)((upper_bound >> 0x10) & 0xff);
-            this.rdm_packet_req[0x22] = (byte)((upper_bound >> 8) & 0xff);
-            this.rdm_packet_req[0x23] = (byte)(upper_bound & 0xff);
+            this.rdm_packet_req[31] = (byte)((upper_bound >> 32) & 0xff);
+            this.rdm_packet_req[32] = (byte)((upper_bound >> 24) & 0xff);
+            this.rdm_packet_req[33] = (byte)((upper_bound >> 16) & 0xff);
+            this.rdm_packet_req[34] = (byte)((upper_bound >> 8) & 0xff);
+            this.rdm_packet_req[35] = (byte)(upper_bound & 0xff);
             // The checksum is the 16-bit sum of every byte before it, truncated to 16 bits. It is
             // stored high byte first right after the message. Example: bytes summing to 0x0A3C
             // give 0x0A then 0x3C. The loop limit must match byte 2, the message length.
@@ -375,8 +375,8 @@ namespace DMX512control
             {
                 checksum = (ushort)(checksum + this.rdm_packet_req[i]);
             }
-            this.rdm_packet_req[0x24] = (byte)((checksum >> 8) & 0xff);
-            this.rdm_packet_req[0x25] = (byte)(checksum & 0xff);
+            this.rdm_packet_req[36] = (byte)((checksum >> 8) & 0xff);
+            this.rdm_packet_req[37] = (byte)(checksum & 0xff);
             this.WriteLineToLogFile(false, 0x26, this.rdm_packet_req, 0);
             // Discovery frames go out with label 11. The other RDM requests here use label 7.
             this.writeFirstSerial(11, 0x26, this.rdm_packet_req);
@@ -393,9 +393,9 @@ namespace DMX512control
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x18;
             this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 32) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 24) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 16) & 0xff);
             this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
             this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
@@ -405,20 +405,20 @@ namespace DMX512control
             this.rdm_packet_req[13] = this.widget_unique_id[2];
             this.rdm_packet_req[14] = this.widget_unique_id[3];
             this.rdm_packet_req[15] = this.transaction_number++;
-            this.rdm_packet_req[0x10] = 1;
-            this.rdm_packet_req[0x11] = 0;
-            this.rdm_packet_req[0x12] = 0;
-            this.rdm_packet_req[0x13] = 0;
+            this.rdm_packet_req[16] = 1;
+            this.rdm_packet_req[17] = 0;
+            this.rdm_packet_req[18] = 0;
+            this.rdm_packet_req[19] = 0;
             this.rdm_packet_req[20] = 0x10;
-            this.rdm_packet_req[0x15] = 0;
-            this.rdm_packet_req[0x16] = 2;
-            this.rdm_packet_req[0x17] = 0;
+            this.rdm_packet_req[21] = 0;
+            this.rdm_packet_req[22] = 2;
+            this.rdm_packet_req[23] = 0;
             for (checksum = 0, i = 0; i < 0x18; i++)
             {
                 checksum = (ushort)(checksum + this.rdm_packet_req[i]);
             }
-            this.rdm_packet_req[0x18] = (byte)((checksum >> 8) & 0xff);
-            this.rdm_packet_req[0x19] = (byte)(checksum & 0xff);
+            this.rdm_packet_req[24] = (byte)((checksum >> 8) & 0xff);
+            this.rdm_packet_req[25] = (byte)(checksum & 0xff);
             this.WriteLineToLogFile(false, 0x1a, this.rdm_packet_req, 0);
             this.writeFirstSerial(7, 0x1a, this.rdm_packet_req);
         }
@@ -434,9 +434,9 @@ namespace DMX512control
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x18;
             this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 32) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 24) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 16) & 0xff);
             this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
             this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
@@ -446,20 +446,20 @@ namespace DMX512control
             this.rdm_packet_req[13] = this.widget_unique_id[2];
             this.rdm_packet_req[14] = this.widget_unique_id[3];
             this.rdm_packet_req[15] = this.transaction_number++;
-            this.rdm_packet_req[0x10] = 1;
-            this.rdm_packet_req[0x11] = 0;
-            this.rdm_packet_req[0x12] = 0;
-            this.rdm_packet_req[0x13] = 0;
+            this.rdm_packet_req[16] = 1;
+            this.rdm_packet_req[17] = 0;
+            this.rdm_packet_req[18] = 0;
+            this.rdm_packet_req[19] = 0;
             this.rdm_packet_req[20] = 0x10;
-            this.rdm_packet_req[0x15] = 0;
-            this.rdm_packet_req[0x16] = 3;
-            this.rdm_packet_req[0x17] = 0;
+            this.rdm_packet_req[21] = 0;
+            this.rdm_packet_req[22] = 3;
+            this.rdm_packet_req[23] = 0;
             for (checksum = 0, i = 0; i < 0x18; i++)
             {
                 checksum = (ushort)(checksum + this.rdm_packet_req[i]);
             }
-            this.rdm_packet_req[0x18] = (byte)((checksum >> 8) & 0xff);
-            this.rdm_packet_req[0x19] = (byte)(checksum & 0xff);
+            this.rdm_packet_req[24] = (byte)((checksum >> 8) & 0xff);
+            this.rdm_packet_req[25] = (byte)(checksum & 0xff);
             this.WriteLineToLogFile(false, 0x1a, this.rdm_packet_req, 0);
             this.writeFirstSerial(7, 0x1a, this.rdm_packet_req);
         }
@@ -475,9 +475,9 @@ namespace DMX512control
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x19;
             this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 32) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 24) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 16) & 0xff);
             this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
             this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
@@ -487,21 +487,21 @@ namespace DMX512control
             this.rdm_packet_req[13] = this.widget_unique_id[2];
             this.rdm_packet_req[14] = this.widget_unique_id[3];
             this.rdm_packet_req[15] = this.transaction_number++;
-            this.rdm_packet_req[0x10] = 1;
-            this.rdm_packet_req[0x11] = 0;
-            this.rdm_packet_req[0x12] = 0;
-            this.rdm_packet_req[0x13] = 0;
+            this.rdm_packet_req[16] = 1;
+            this.rdm_packet_req[17] = 0;
+            this.rdm_packet_req[18] = 0;
+            this.rdm_packet_req[19] = 0;
             this.rdm_packet_req[20] = 0x30;
-            this.rdm_packet_req[0x15] = 0x10;
-            this.rdm_packet_req[0x16] = 0;
-            this.rdm_packet_req[0x17] = 1;
-            this.rdm_packet_req[0x18] = value;
+            this.rdm_packet_req[21] = 0x10;
+            this.rdm_packet_req[22] = 0;
+            this.rdm_packet_req[23] = 1;
+            this.rdm_packet_req[24] = value;
             for (checksum = 0, i = 0; i < 0x19; i++)
             {
                 checksum = (ushort)(checksum + this.rdm_packet_req[i]);
             }
-            this.rdm_packet_req[0x19] = (byte)((checksum >> 8) & 0xff);
-            this.rdm_packet_req[0x1a] = (byte)(checksum & 0xff);
+            this.rdm_packet_req[25] = (byte)((checksum >> 8) & 0xff);
+            this.rdm_packet_req[26] = (byte)(checksum & 0xff);
             this.WriteLineToLogFile(false, 0x1b, this.rdm_packet_req, 0);
             this.writeFirstSerial(7, 0x1b, this.rdm_packet_req);
         }
@@ -517,9 +517,9 @@ namespace DMX512control
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x18;
             this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 32) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 24) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 16) & 0xff);
             this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
             this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
@@ -529,20 +529,20 @@ namespace DMX512control
             this.rdm_packet_req[13] = this.widget_unique_id[2];
             this.rdm_packet_req[14] = this.widget_unique_id[3];
             this.rdm_packet_req[15] = this.transaction_number++;
-            this.rdm_packet_req[0x10] = 1;
-            this.rdm_packet_req[0x11] = 0;
-            this.rdm_packet_req[0x12] = 0;
-            this.rdm_packet_req[0x13] = 0;
+            this.rdm_packet_req[16] = 1;
+            this.rdm_packet_req[17] = 0;
+            this.rdm_packet_req[18] = 0;
+            this.rdm_packet_req[19] = 0;
             this.rdm_packet_req[20] = 0x20;
-            this.rdm_packet_req[0x15] = 0;
-            this.rdm_packet_req[0x16] = 0x60;
-            this.rdm_packet_req[0x17] = 0;
+            this.rdm_packet_req[21] = 0;
+            this.rdm_packet_req[22] = 0x60;
+            this.rdm_packet_req[23] = 0;
             for (checksum = 0, i = 0; i < 0x18; i++)
             {
                 checksum = (ushort)(checksum + this.rdm_packet_req[i]);
             }
-            this.rdm_packet_req[0x18] = (byte)((checksum >> 8) & 0xff);
-            this.rdm_packet_req[0x19] = (byte)(checksum & 0xff);
+            this.rdm_packet_req[24] = (byte)((checksum >> 8) & 0xff);
+            this.rdm_packet_req[25] = (byte)(checksum & 0xff);
             this.WriteLineToLogFile(false, 0x1a, this.rdm_packet_req, 0);
             this.writeFirstSerial(7, 0x1a, this.rdm_packet_req);
         }
@@ -557,9 +557,9 @@ namespace DMX512control
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x18;
             this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 32) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 24) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 16) & 0xff);
             this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
             this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
@@ -569,20 +569,20 @@ namespace DMX512control
             this.rdm_packet_req[13] = this.widget_unique_id[2];
             this.rdm_packet_req[14] = this.widget_unique_id[3];
             this.rdm_packet_req[15] = this.transaction_number++;
-            this.rdm_packet_req[0x10] = 1;
-            this.rdm_packet_req[0x11] = 0;
-            this.rdm_packet_req[0x12] = 0;
-            this.rdm_packet_req[0x13] = 0;
+            this.rdm_packet_req[16] = 1;
+            this.rdm_packet_req[17] = 0;
+            this.rdm_packet_req[18] = 0;
+            this.rdm_packet_req[19] = 0;
             this.rdm_packet_req[20] = 0x20;
-            this.rdm_packet_req[0x15] = 0;
-            this.rdm_packet_req[0x16] = 0xc0;
-            this.rdm_packet_req[0x17] = 0;
+            this.rdm_packet_req[21] = 0;
+            this.rdm_packet_req[22] = 0xc0;
+            this.rdm_packet_req[23] = 0;
             for (checksum = 0, i = 0; i < 0x18; i++)
             {
                 checksum = (ushort)(checksum + this.rdm_packet_req[i]);
             }
-            this.rdm_packet_req[0x18] = (byte)((checksum >> 8) & 0xff);
-            this.rdm_packet_req[0x19] = (byte)(checksum & 0xff);
+            this.rdm_packet_req[24] = (byte)((checksum >> 8) & 0xff);
+            this.rdm_packet_req[25] = (byte)(checksum & 0xff);
             this.WriteLineToLogFile(false, 0x1a, this.rdm_packet_req, 0);
             this.writeFirstSerial(7, 0x1a, this.rdm_packet_req);
         }
@@ -598,9 +598,9 @@ namespace DMX512control
             this.rdm_packet_req[1] = 1;
             this.rdm_packet_req[2] = 0x1a;
             this.rdm_packet_req[3] = (byte)((uid >> 40) & 0xff);
-            this.rdm_packet_req[4] = (byte)((uid >> 0x20) & 0xff);
-            this.rdm_packet_req[5] = (byte)((uid >> 0x18) & 0xff);
-            this.rdm_packet_req[6] = (byte)((uid >> 0x10) & 0xff);
+            this.rdm_packet_req[4] = (byte)((uid >> 32) & 0xff);
+            this.rdm_packet_req[5] = (byte)((uid >> 24) & 0xff);
+            this.rdm_packet_req[6] = (byte)((uid >> 16) & 0xff);
             this.rdm_packet_req[7] = (byte)((uid >> 8) & 0xff);
             this.rdm_packet_req[8] = (byte)(uid & 0xff);
             this.rdm_packet_req[9] = 0x3b;
@@ -610,22 +610,22 @@ namespace DMX512control
             this.rdm_packet_req[13] = this.widget_unique_id[2];
             this.rdm_packet_req[14] = this.widget_unique_id[3];
             this.rdm_packet_req[15] = this.transaction_number++;
-            this.rdm_packet_req[0x10] = 1;
-            this.rdm_packet_req[0x11] = 0;
-            this.rdm_packet_req[0x12] = 0;
-            this.rdm_packet_req[0x13] = 0;
+            this.rdm_packet_req[16] = 1;
+            this.rdm_packet_req[17] = 0;
+            this.rdm_packet_req[18] = 0;
+            this.rdm_packet_req[19] = 0;
             this.rdm_packet_req[20] = 0x30;
-            this.rdm_packet_req[0x15] = 0;
-            this.rdm_packet_req[0x16] = 240;
-            this.rdm_packet_req[0x17] = 2;
-            this.rdm_packet_req[0x18] = (byte)((new_address >> 8) & 0xff);
-            this.rdm_packet_req[0x19] = (byte)(new_address & 0xff);
+            this.rdm_packet_req[21] = 0;
+            this.rdm_packet_req[22] = 0xf0;
+            this.rdm_packet_req[23] = 2;
+            this.rdm_packet_req[24] = (byte)((new_address >> 8) & 0xff);
+            this.rdm_packet_req[25] = (byte)(new_address & 0xff);
             for (checksum = 0, i = 0; i < 0x1a; i++)
             {
                 checksum = (ushort)(checksum + this.rdm_packet_req[i]);
             }
-            this.rdm_packet_req[0x1a] = (byte)((checksum >> 8) & 0xff);
-            this.rdm_packet_req[0x1b] = (byte)(checksum & 0xff);
+            this.rdm_packet_req[26] = (byte)((checksum >> 8) & 0xff);
+            this.rdm_packet_req[27] = (byte)(checksum & 0xff);
             this.WriteLineToLogFile(false, 0x1c, this.rdm_packet_req, 0);
             this.writeFirstSerial(7, 0x1c, this.rdm_packet_req);
         }
@@ -642,7 +642,7 @@ namespace DMX512control
                 this.buttonPrevious.Enabled = false;
             }
             this.buttonNext.Enabled = true;
-            if (this.firstSlidebarSlot >= 0x1f5)
+            if (this.firstSlidebarSlot >= 501)
             {
                 this.buttonNext.Enabled = false;
             }
@@ -744,73 +744,73 @@ namespace DMX512control
                 this.textBoxValue1.Text = this.slotArray[index].ToString();
                 // Scroll bars run top to bottom, so the level is inverted: level 255 puts the bar
                 // at 0 (top), and level 0 puts it at 255.
-                this.vScrollBar1.Value = 0xff - this.slotArray[index];
+                this.vScrollBar1.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown2.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown2.Text);
                 this.textBoxValue2.Text = this.slotArray[index].ToString();
-                this.vScrollBar2.Value = 0xff - this.slotArray[index];
+                this.vScrollBar2.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown3.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown3.Text);
                 this.textBoxValue3.Text = this.slotArray[index].ToString();
-                this.vScrollBar3.Value = 0xff - this.slotArray[index];
+                this.vScrollBar3.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown4.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown4.Text);
                 this.textBoxValue4.Text = this.slotArray[index].ToString();
-                this.vScrollBar4.Value = 0xff - this.slotArray[index];
+                this.vScrollBar4.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown5.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown5.Text);
                 this.textBoxValue5.Text = this.slotArray[index].ToString();
-                this.vScrollBar5.Value = 0xff - this.slotArray[index];
+                this.vScrollBar5.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown6.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown6.Text);
                 this.textBoxValue6.Text = this.slotArray[index].ToString();
-                this.vScrollBar6.Value = 0xff - this.slotArray[index];
+                this.vScrollBar6.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown7.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown7.Text);
                 this.textBoxValue7.Text = this.slotArray[index].ToString();
-                this.vScrollBar7.Value = 0xff - this.slotArray[index];
+                this.vScrollBar7.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown8.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown8.Text);
                 this.textBoxValue8.Text = this.slotArray[index].ToString();
-                this.vScrollBar8.Value = 0xff - this.slotArray[index];
+                this.vScrollBar8.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown9.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown9.Text);
                 this.textBoxValue9.Text = this.slotArray[index].ToString();
-                this.vScrollBar9.Value = 0xff - this.slotArray[index];
+                this.vScrollBar9.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown10.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown10.Text);
                 this.textBoxValue10.Text = this.slotArray[index].ToString();
-                this.vScrollBar10.Value = 0xff - this.slotArray[index];
+                this.vScrollBar10.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown11.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown11.Text);
                 this.textBoxValue11.Text = this.slotArray[index].ToString();
-                this.vScrollBar11.Value = 0xff - this.slotArray[index];
+                this.vScrollBar11.Value = 255 - this.slotArray[index];
             }
             if (this.numericUpDown12.Text.Length > 0)
             {
                 index = int.Parse(this.numericUpDown12.Text);
                 this.textBoxValue12.Text = this.slotArray[index].ToString();
-                this.vScrollBar12.Value = 0xff - this.slotArray[index];
+                this.vScrollBar12.Value = 255 - this.slotArray[index];
             }
         }
         /// <summary>
@@ -876,8 +876,8 @@ namespace DMX512control
         {
             this.timer1.Enabled = false;
             this.timer1mode = app_timer_mode.TIMER_GET_R_RATE;
-            // Poll for the measured refresh rate every 4000 ms (0xfa0).
-            this.timer1.Interval = 0xfa0;
+            // Poll for the measured refresh rate every 4000 ms.
+            this.timer1.Interval = 4000;
             this.timer1.Enabled = true;
         }
         /// <summary>
@@ -918,9 +918,9 @@ namespace DMX512control
             {
                 int value = int.Parse(this.textBoxNrOfSlots.Text);
                 // The new slot count is taken only if it differs from the current one and lies in
-                // 24 (0x18)..max_data_slots. In every case the box then shows the value actually
+                // 24..max_data_slots. In every case the box then shows the value actually
                 // in use.
-                if (((value != this.currentNumberOfDataSlots) && (value >= 0x18)) && (value <= this.max_data_slots))
+                if (((value != this.currentNumberOfDataSlots) && (value >= 24)) && (value <= this.max_data_slots))
                 {
                     this.currentNumberOfDataSlots = value;
                     this.updateOverview(1);
@@ -983,18 +983,18 @@ namespace DMX512control
             this.initSlaveControlWindow(this.firstSlidebarSlot);
         }
         /// <summary>
-        /// Go forward one page of 12 while the page starts below 489 (0x1e9). Otherwise snap to
+        /// Go forward one page of 12 while the page starts below 489. Otherwise snap to
         /// 501, the last full page (501..512).
         /// </summary>
         private void buttonNext_Click(object sender, EventArgs e)
         {
-            if (this.firstSlidebarSlot < 0x1e9)
+            if (this.firstSlidebarSlot < 489)
             {
                 this.firstSlidebarSlot += 12;
             }
             else
             {
-                this.firstSlidebarSlot = 0x1f5;
+                this.firstSlidebarSlot = 501;
             }
             this.initSlaveControlWindow(this.firstSlidebarSlot);
         }

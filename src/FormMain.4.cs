@@ -940,7 +940,7 @@ namespace DMX512control
                 int selectedSlot = int.Parse(this.numericUpDown2.Text);
                 // An entry outside 1..512 falls back to this column's default place in the window.
                 // With the window at 10, column 2 gets 11.
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 1;
                     this.numericUpDown2.Text = selectedSlot.ToString();
@@ -960,7 +960,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown3.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown3.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 2;
                     this.numericUpDown3.Text = selectedSlot.ToString();
@@ -980,7 +980,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown4.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown4.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 3;
                     this.numericUpDown4.Text = selectedSlot.ToString();
@@ -1000,7 +1000,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown5.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown5.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 4;
                     this.numericUpDown5.Text = selectedSlot.ToString();
@@ -1020,7 +1020,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown6.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown6.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 5;
                     this.numericUpDown6.Text = selectedSlot.ToString();
@@ -1040,7 +1040,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown7.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown7.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 6;
                     this.numericUpDown7.Text = selectedSlot.ToString();
@@ -1060,7 +1060,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown8.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown8.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 7;
                     this.numericUpDown8.Text = selectedSlot.ToString();
@@ -1080,7 +1080,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown9.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown9.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 8;
                     this.numericUpDown9.Text = selectedSlot.ToString();
@@ -1100,7 +1100,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown10.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown10.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 9;
                     this.numericUpDown10.Text = selectedSlot.ToString();
@@ -1120,7 +1120,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown11.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown11.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 10;
                     this.numericUpDown11.Text = selectedSlot.ToString();
@@ -1140,7 +1140,7 @@ namespace DMX512control
             if (e.KeyCode == Keys.Return && this.numericUpDown12.Text != "")
             {
                 int selectedSlot = int.Parse(this.numericUpDown12.Text);
-                if (selectedSlot < 1 || selectedSlot > 512)
+                if (selectedSlot < 1 || selectedSlot > max_data_slots)
                 {
                     selectedSlot = firstSlidebarSlot + 11;
                     this.numericUpDown12.Text = selectedSlot.ToString();
