@@ -903,7 +903,7 @@ namespace DMX512control
         private void handleFirstSerialReceivedMsg(byte[] msg)
         {
             if (this.InvokeRequired) {
-                var d = new addTextCallback(handleFirstSerialReceivedMsg);
+                var d = new receivedMsgCallback(handleFirstSerialReceivedMsg);
                 try {
                     Invoke(d, new object[] { msg });
                 }
@@ -983,8 +983,8 @@ namespace DMX512control
                                 // hold such text.
                                 for (int k = 0; k < rdm_device_cnt; k++) {
                                     string str = dataGridViewRDM.Rows[k].Cells[0].Value.ToString();
-                                    ulong lu = ulong.Parse(str, System.Globalization.NumberStyles.HexNumber);
-                                    if (resp_uid == lu) {
+                                    ulong rowUid = ulong.Parse(str, System.Globalization.NumberStyles.HexNumber);
+                                    if (resp_uid == rowUid) {
 
                                         dataGridViewRDM.Rows[k].Cells[5].Value = "2";
                                         uid_filled = true;
@@ -1151,22 +1151,22 @@ namespace DMX512control
 
                                 for (int k = 0; k < rdm_device_cnt; k++) {
                                     string str = dataGridViewRDM.Rows[k].Cells[0].Value.ToString();
-                                    ulong lu = ulong.Parse(str, System.Globalization.NumberStyles.HexNumber);
-                                    if (resp_uid == lu) {
+                                    ulong rowUid = ulong.Parse(str, System.Globalization.NumberStyles.HexNumber);
+                                    if (resp_uid == rowUid) {
 
-                                        // Footprint is big-endian in msg[42..43], e.g. 0x00 0x0C
-                                        // shows as "12".
+                                        // The start address is big-endian in msg[42..43], e.g. 0x00
+                                        // 0x0C shows as "12".
                                         dataGridViewRDM.Rows[k].Cells[1].Value = ((ushort) (msg[42] << 8 | msg[43])).ToString();
                                         dataGridViewRDM.Rows[k].Cells[2].Value = msg[39];
-                                        string str1 = "";
-                                        str1 += msg[34].ToString();
-                                        str1 += ".";
-                                        str1 += msg[35].ToString();
-                                        str1 += ".";
-                                        str1 += msg[36].ToString();
-                                        str1 += ".";
-                                        str1 += msg[37].ToString();
-                                        dataGridViewRDM.Rows[k].Cells[3].Value = str1;
+                                        string version = "";
+                                        version += msg[34].ToString();
+                                        version += ".";
+                                        version += msg[35].ToString();
+                                        version += ".";
+                                        version += msg[36].ToString();
+                                        version += ".";
+                                        version += msg[37].ToString();
+                                        dataGridViewRDM.Rows[k].Cells[3].Value = version;
                                         break;
                                     }
                                 }
@@ -1187,15 +1187,15 @@ namespace DMX512control
 
                                 for (int k = 0; k < rdm_device_cnt; k++) {
                                     string str = dataGridViewRDM.Rows[k].Cells[0].Value.ToString();
-                                    ulong lu = ulong.Parse(str, System.Globalization.NumberStyles.HexNumber);
-                                    if (resp_uid == lu) {
-                                        string str1 = "";
+                                    ulong rowUid = ulong.Parse(str, System.Globalization.NumberStyles.HexNumber);
+                                    if (resp_uid == rowUid) {
+                                        string label = "";
                                         // Label length comes from msg[27] and each byte is taken
                                         // as one character.
                                         for (int j = 0; j < msg[27]; j++) {
-                                            str1 += (char)msg[28 + j];
+                                            label += (char)msg[28 + j];
                                         }
-                                        dataGridViewRDM.Rows[k].Cells[4].Value = str1;
+                                        dataGridViewRDM.Rows[k].Cells[4].Value = label;
                                         break;
                                     }
                                 }

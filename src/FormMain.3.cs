@@ -22,10 +22,10 @@ namespace DMX512control
             this.updateRDM();
             string s = this.dataGridViewRDM.Rows[this.selected_device].Cells[0].Value.ToString();
             ulong uid = ulong.Parse(s, System.Globalization.NumberStyles.HexNumber);
-            string s2 = Convert.ToString(this.dataGridViewRDM.Rows[this.selected_device].Cells[1].Value);
+            string addressText = Convert.ToString(this.dataGridViewRDM.Rows[this.selected_device].Cells[1].Value);
             try
             {
-                ushort new_address = ushort.Parse(s2);
+                ushort new_address = ushort.Parse(addressText);
                 this.rdm_send_dmx_address_cmd(uid, new_address);
             }
             catch (Exception ex) when (ex is FormatException || ex is OverflowException)
@@ -126,9 +126,9 @@ namespace DMX512control
                         }
                         else if (s == "2")
                         {
-                            string uidText2 = this.dataGridViewRDM.Rows[i].Cells[0].Value.ToString();
-                            ulong uid2 = ulong.Parse(uidText2, System.Globalization.NumberStyles.HexNumber);
-                            this.rdm_send_device_info_cmd(uid2);
+                            string uidText = this.dataGridViewRDM.Rows[i].Cells[0].Value.ToString();
+                            ulong uid = ulong.Parse(uidText, System.Globalization.NumberStyles.HexNumber);
+                            this.rdm_send_device_info_cmd(uid);
                             Thread.Sleep(15);
                         }
                     }

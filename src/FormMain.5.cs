@@ -308,7 +308,7 @@ namespace DMX512control
             }
         }
 
-        private delegate void addTextCallback(byte[] msg);
+        private delegate void receivedMsgCallback(byte[] msg);
                 
         private void buttonHelp_Click(object sender, EventArgs e)
         {
@@ -788,8 +788,7 @@ namespace DMX512control
             }
         }
         /// <summary>
-        /// The Wt boxes are only checked when they lose focus; no KeyDown handler for them is shown
-        /// here.
+        /// The Wt boxes are only checked when they lose focus; they have no KeyDown handler.
         /// </summary>
         private void textBoxWt1_Leave(object sender, System.EventArgs e)
         {
