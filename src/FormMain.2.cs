@@ -171,13 +171,19 @@ namespace DMX512control
         {
             if (slot == 0) {
                 for (int i = 1; i <= max_data_slots; i++) {
-                    dataGridOverview.Rows[(i - 1) / 16].Cells[(i - 1) % 16 + 1].Value = slotArray[i];
+                    updateOverviewCell(i);
                 }
             }
             else {
-                dataGridOverview.Rows[(slot - 1) / 16].Cells[(slot - 1) % 16 + 1].Value = slotArray[slot];
+                updateOverviewCell(slot);
                 writeFirstSerial(6, currentNumberOfDataSlots + 1, slotArray);
             }
+        }
+
+
+        private void updateOverviewCell(int slot)
+        {
+            dataGridOverview.Rows[(slot - 1) / 16].Cells[(slot - 1) % 16 + 1].Value = slotArray[slot];
         }
 
 

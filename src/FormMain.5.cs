@@ -231,8 +231,11 @@ namespace DMX512control
             slot3_value_up = up[2];
             slot4_value_up = up[3];
 
-            updateOverview(0);
-            updateOverview(slot1);
+            // Only the four demo slots changed, so only their cells are refreshed before the
+            // universe is sent.
+            foreach (int slot in slots)
+                updateOverviewCell(slot);
+            writeFirstSerial(6, currentNumberOfDataSlots + 1, slotArray);
             updateAllSliders();
             byte white = slotArray[slot4];
             pictureBoxDemoColor.BackColor = Color.FromArgb(Math.Min(255, slotArray[slot1] + white),

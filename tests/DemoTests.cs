@@ -39,6 +39,7 @@ namespace DMX512control.Tests
             using (var h = new Harness()) {
                 Start(h, 1);
                 Assert.Equal(new[] { 250, 250, 250, 250 }, Ticks(h, 5));
+                Assert.Equal((byte)250, h.Get<DataGridView>("dataGridOverview").Rows[0].Cells[13].Value);
                 Assert.Equal(new[] { 255, 255, 255, 255 }, Ticks(h, 1));
                 Assert.Equal(new[] { 205, 205, 205, 205 }, Ticks(h, 1));
                 Assert.Equal("1: all slots ramp up and down", h.Get<TextBox>("textBoxDemoMode").Text);
